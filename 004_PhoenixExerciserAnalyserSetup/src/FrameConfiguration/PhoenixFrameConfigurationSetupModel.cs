@@ -1,0 +1,9 @@
+namespace PhoenixExerciserAnalyserSetup.FrameConfiguration
+{
+    class PhoenixFrameConfigurationSetupModel
+    {
+        public PhoenixFrameConfigurationSetupModel()
+        { 
+        }
+    }
+}

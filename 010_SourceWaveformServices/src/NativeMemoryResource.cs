@@ -1,0 +1,11 @@
+internal class NativeMemoryResource : NativeResource
+{
+    public NativeMemoryResource(int id) : base(id)
+    {
+    }
+
+    protected override void DisposeNative(bool disposing)
+    {
+        base.DisposeNative(disposing);
+    }
+}
