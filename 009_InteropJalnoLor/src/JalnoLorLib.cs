@@ -63,7 +63,14 @@ namespace Interop.JalnoLor
 
         public void Dispose()
         {
-            this.Finalize();
+            if (this.m_ConnectionPoint != null)
+            {
+                foreach (_ITallalorDigRFV4ExerciserEvents_SinkHelper objSink in this.m_aEventSinkHelpers)
+                {
+                    this.m_ConnectionPoint.Unadvise(objSink.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+            }
             System.GC.SuppressFinalize(this);
         }
     }

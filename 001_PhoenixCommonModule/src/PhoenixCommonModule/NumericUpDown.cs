@@ -125,7 +125,7 @@ namespace PhoenixCommonModule
            
             ValueChangedEvent = EventManager.RegisterRoutedEvent("ValueChanged",
               RoutingStrategy.Bubble,
-              typeof(RoutedPropertyChangedEventHandler<Decimal>),
+              typeof(RoutedPropertyChangedEventHandler<Decimal?>),
               typeof(NumericUpDown));
 
             ValueStringChangedEvent = EventManager.RegisterRoutedEvent("ValueStringChanged",
@@ -490,7 +490,7 @@ namespace PhoenixCommonModule
         /// <summary>
         /// Value property changed event.
         /// </summary>
-        public event RoutedPropertyChangedEventHandler<Decimal> ValueChanged
+        public event RoutedPropertyChangedEventHandler<Decimal?> ValueChanged
         {
             add { AddHandler(ValueChangedEvent, value); }
             remove { RemoveHandler(ValueChangedEvent, value); }

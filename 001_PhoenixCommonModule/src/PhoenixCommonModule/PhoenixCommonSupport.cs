@@ -929,12 +929,12 @@ namespace PhoenixCommonModule
                 }
                 else
                 {
-                    MessageBox.Show(string.Format("{0} is not an underlying value of the EAirFormatFamily enumeration.", p_strStandard));
+                    ShowError(string.Format("{0} is not an underlying value of the EAirFormatFamily enumeration.", p_strStandard));
                 }
             }
             catch (ArgumentException)
             {
-                MessageBox.Show(string.Format("{0} is not a member of the EAirFormatFamily enumeration.", p_strStandard));
+                ShowError(string.Format("{0} is not a member of the EAirFormatFamily enumeration.", p_strStandard));
             }
             return eDriverWaveformType;
         }

@@ -1,6 +1,5 @@
 namespace Interop.JalnoLor
 {
-	[System.Runtime.InteropServices.TypeIdentifierAttribute("DB1371C1-FBBD-4E92-90C2-919A8F5B5E8D", "Interop.JalnoLor.EDIGRFV4WaveformType")]
 	public enum EDIGRFV4WaveformType
 	{
 

@@ -1,12 +1,10 @@
 /*
- * Lists the sample-frequency choices of an imported COM driver, each with a fixed integer code;
- * the TypeIdentifier attribute gives the enum its COM type identity for type equivalence.
+ * Lists the sample-frequency choices of an imported COM driver, each with a fixed integer code.
  */
 using System.Runtime.InteropServices;
 
 namespace Interop.JalnoLor
 {
-  [TypeIdentifier("DB1371C1-FBBD-4E92-90C2-919A8F5B5E8D", "Interop.JalnoLor.EDIGRFSampleFrequency")]
   public enum EDIGRFSampleFrequency
   {
     KT_DIGRF_WFM_FREQ_GSM_RX = 0,
