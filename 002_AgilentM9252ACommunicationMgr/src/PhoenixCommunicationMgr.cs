@@ -781,7 +781,7 @@ namespace Agilent.M9252A.CommunicationMgr
         /// </summary>
         public void ExecuteSelfTests(int p_nPortHandle, PhoenixCommonModule.PhoenixCommonSupport.eSelfTestMode p_eTestMode, List<string> p_lstTestCases)
         {
-            if (p_eTestMode == PhoenixCommonModule.PhoenixCommonSupport.eSelfTestMode.eAllSelfTests)
+            if (p_eTestMode == PhoenixCommonModule.PhoenixCommonSupport.eSelfTestMode.All)
             {
                 string p_strResult = PhoenixCommMgrHwAccess.GetInstance().ExecuteAllSelfTests(p_nPortHandle);
                 if (UpdateStatusToGuiEvent != null)

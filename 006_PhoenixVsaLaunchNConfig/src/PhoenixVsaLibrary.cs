@@ -57,7 +57,7 @@ namespace PhoenixVsaLaunchNConfig
             m_strAppStatus = "Disconnected";
 
             // check if debug mode is enabled
-            m_bIsDebug = PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.VSA);
+            m_bIsDebug = PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.DEBUG_FEATURE_ENABLE_LOG);
         }
         private static PhoenixVsaLibrary[] m_objPhoenixVsaLibrary = new PhoenixVsaLibrary[2];
         private static int m_nLinkNumber = 0;
@@ -326,20 +326,6 @@ namespace PhoenixVsaLaunchNConfig
                 m_objUserInputData = m_objUserInput.Data;
 
                 long l = m_objUserInput.Data.Channels[0].RequiredSamples;
-
-                PhoenixCommonSupport.eSampleFrequency sampleFreq = (PhoenixCommonSupport.eSampleFrequency)Enum.Parse(typeof(PhoenixCommonSupport.eSampleFrequency), p_strSampleFrequency);
-                switch (sampleFreq)
-                {
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_2Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_3p84Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_4Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_8Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_16Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_64Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_1024Mhz: break;
-                    case PhoenixCommonSupport.eSampleFrequency.SampleRate_4096Mhz: break;
-                    default: break;
-                }
 
                 // Is the waveform type GSM or WCDMA or LTE?
                 switch( p_eWaveformType)
