@@ -319,7 +319,9 @@ namespace PhoenixCommonModule
             [EnumDescription("Enable Time Unit")]
             DEBUG_FEATURE_ENABLE_TIME_UNIT = 3,
             [EnumDescription("Enable VSA File Push")]
-            DEBUG_FEATURE_ENABLE_VSA_FILE_PUSH = 4
+            DEBUG_FEATURE_ENABLE_VSA_FILE_PUSH = 4,
+            [EnumDescription("Allow ASCII and WFM Files")]
+            ASCIIWfmFile = 5
         }
 
         /// <summary>
@@ -811,6 +813,14 @@ namespace PhoenixCommonModule
                 case eDebugFeature.DEBUG_FEATURE_ENABLE_VSA_FILE_PUSH:
                     {
                         if ((nDebugEnabled & 0x10) == 0x10)
+                        {
+                            bRetVal = true;
+                        }
+                        break;
+                    }
+                case eDebugFeature.ASCIIWfmFile:
+                    {
+                        if ((nDebugEnabled & 0x20) == 0x20)
                         {
                             bRetVal = true;
                         }

@@ -8,8 +8,6 @@ using PhoenixExerciserAnalyserSetup.GeneralSettings;
 using System.Collections.ObjectModel;
 using Agilent.M9252A.CommunicationMgr;
 using Agilent.M9252A.ExerciserAnalyserSetup.ConnectionSetup;
-using Agilent.M9252A.ExerciserAnalyserSetup.Tree;
-using PhoenixCommonModule.WindowService;
 
 namespace PhoenixExerciserAnalyserSetup.Base
 {
@@ -21,7 +19,7 @@ namespace PhoenixExerciserAnalyserSetup.Base
         string m_strActiveLinkName = string.Empty;
         int m_nPortHandle;
         string m_strModuleName = string.Empty;
-        PhoenixCommonModule.PhoenixCommonSupport.eModuleType m_strModuleType = PhoenixCommonSupport.eModuleType.MODULE_TYPE_EXERCISER;
+        PhoenixCommonModule.PhoenixCommonSupport.eModuleType m_strModuleType = PhoenixCommonSupport.eModuleType.SingleLink;
         string m_strChassis = string.Empty;
         string m_strSlotNumber = string.Empty;
         string m_strSerialNumber = string.Empty;
@@ -337,7 +335,7 @@ namespace PhoenixExerciserAnalyserSetup.Base
         {
             m_lstExerciserModels = new List<PhoenixExerciserModelBase>();
             ExerciserModels.Add(new PhoenixGeneralSettingsSetupModel(p_objPhoenixExerciserModule));
-            ExerciserModels.Add(new PhoenixExerciserAnalyserSetup.IQDataConfiguration.PhoenixIQDataSetupModel(p_objPhoenixExerciserModule));
+            ExerciserModels.Add(new PhoenixExerciserAnalyserSetup.IQDataConfig.PhoenixIQDataSetupModel(p_objPhoenixExerciserModule));
             ExerciserModels.Add(new PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.PhoenixControlFramesSetupModel(p_objPhoenixExerciserModule));
             if (LinkID == 0)
             {
@@ -348,7 +346,6 @@ namespace PhoenixExerciserAnalyserSetup.Base
             ExerciserModels.Add(new PhoenixExerciserAnalyserSetup.VSASetup.PhoenixVsaSetupModel(p_objPhoenixExerciserModule));
             //Frame upload should appear after VSA settings.
             ExerciserModels.Add(new PhoenixExerciserAnalyserSetup.FrameUpload.FrameUploadModel(p_objPhoenixExerciserModule));
-            ExerciserModels.Add(new PhoenixExerciserAnalyserSetup.IQDataConfig.PhoenixIQDataSetupModel(p_objPhoenixExerciserModule));
         }
 
         /// <summary>

@@ -241,25 +241,25 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
                     // multiple-VSA module shows the module-type combo box and keeps its default
                     // selected type, so its link number stays at 1. A type that matches none of
                     // the three keeps both visibilities Hidden and shows no module-type cell.
-                    if (objPhoenixExerciserModuleInformation.Type == PhoenixCommonSupport.eModuleTypeSupportFrmHw.M9252MultipleVSA.ToString())
+                    if (objPhoenixExerciserModuleInformation.Type == PhoenixCommonSupport.eModuleTypeSupportFrmHw.Both.ToString())
                     {
                         objPhoenixExerciserModuleInformation.IsMultipleModulesTypeAvailable = Visibility.Visible;
                         objPhoenixExerciserModuleInformation.IsSingleModulesTypeAvailable = Visibility.Hidden;
                     }
-                    if (objPhoenixExerciserModuleInformation.Type==PhoenixCommonSupport.eModuleTypeSupportFrmHw.M9252Exerciser.ToString())
+                    if (objPhoenixExerciserModuleInformation.Type==PhoenixCommonSupport.eModuleTypeSupportFrmHw.TwoRx_OneTx.ToString())
                     {
                         objPhoenixExerciserModuleInformation.IsMultipleModulesTypeAvailable = Visibility.Hidden;
                         objPhoenixExerciserModuleInformation.IsSingleModulesTypeAvailable = Visibility.Visible;
                         // Setting SelectedModuleType also recomputes LinkNumber, and
                         // PhoenixSingleExc gives 1.
-                        objPhoenixExerciserModuleInformation.SelectedModuleType = PhoenixCommonModule.PhoenixCommonSupport.eModuleType.PhoenixSingleExc;
+                        objPhoenixExerciserModuleInformation.SelectedModuleType = PhoenixCommonModule.PhoenixCommonSupport.eModuleType.SingleLink;
                     }
-                    if (objPhoenixExerciserModuleInformation.Type == PhoenixCommonSupport.eModuleTypeSupportFrmHw.M9252Analyzer.ToString())
+                    if (objPhoenixExerciserModuleInformation.Type == PhoenixCommonSupport.eModuleTypeSupportFrmHw.FourRx_TwoTx.ToString())
                     {
                         objPhoenixExerciserModuleInformation.IsMultipleModulesTypeAvailable = Visibility.Hidden;
                         objPhoenixExerciserModuleInformation.IsSingleModulesTypeAvailable = Visibility.Visible;
                         // PhoenixSingleVsa gives LinkNumber 2 through the same setter.
-                        objPhoenixExerciserModuleInformation.SelectedModuleType = PhoenixCommonModule.PhoenixCommonSupport.eModuleType.PhoenixSingleVsa;
+                        objPhoenixExerciserModuleInformation.SelectedModuleType = PhoenixCommonModule.PhoenixCommonSupport.eModuleType.BiLink;
                     }
                     // Every new record starts unticked, which matches the one-way check-box
                     // binding in the view.

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System;
 using PhoenixCommonModule;
 using Agilent.M9252A.CommunicationMgr;
-using PhoenixCommonModule.DataModel;
 
 
 namespace PhoenixExerciserAnalyserSetup.ConnectionSetup

@@ -28,12 +28,12 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
         /// Starts at 1, which matches the default selected type, PhoenixSingleVsa_MultipleExc.
         /// </summary>
         private int m_nLinkNumber = 1;
-        private PhoenixCommonSupport.eModuleType m_eModuleType = PhoenixCommonSupport.eModuleType.PhoenixSingleVsa;
+        private PhoenixCommonSupport.eModuleType m_eModuleType = PhoenixCommonSupport.eModuleType.BiLink;
         /// <summary>
         /// This default stays in place unless the query code or the user's combo-box choice sets
         /// another type, as in the multiple-VSA case.
         /// </summary>
-        private PhoenixCommonSupport.eModuleType m_eSelectedModuleType = PhoenixCommonSupport.eModuleType.PhoenixSingleVsa_MultipleExc;
+        private PhoenixCommonSupport.eModuleType m_eSelectedModuleType = PhoenixCommonSupport.eModuleType.SingleLinkIQCaptureMode;
         public PhoenixCommonSupport.eModuleType ModuleType
         {
             get
@@ -100,7 +100,7 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
         {
             // Only PhoenixSingleVsa uses two links. Every other type, such as PhoenixSingleExc or
             // PhoenixSingleVsa_MultipleExc, gets 1.
-            if (this.SelectedModuleType == PhoenixCommonSupport.eModuleType.PhoenixSingleVsa)
+            if (this.SelectedModuleType == PhoenixCommonSupport.eModuleType.BiLink)
                 this.LinkNumber = 2;
             else
                 this.LinkNumber = 1;

@@ -3,7 +3,6 @@
  * status grid. Its only logic is to take a collection-setup model as its data context.
  */
 using PhoenixExerciserAnalyserSetup.ConnectionSetup;
-using PhoenixHelp;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -11,7 +10,6 @@ using Visibility = System.Windows.Visibility;
 using Window = System.Windows.Window;
 using RadioButton = System.Windows.Controls.RadioButton;
 using ComboBox = System.Windows.Controls.ComboBox;
-using PhoenixExerciserAnalyserSetup.Properties;
 
 
 

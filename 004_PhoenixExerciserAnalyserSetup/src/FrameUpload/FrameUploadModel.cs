@@ -21,7 +21,7 @@ namespace PhoenixExerciserAnalyserSetup.FrameUpload
             return obj;
         }
 
-        PhoenixCommonSupport.eAirFormatDirection m_eAirFormatDirection = PhoenixCommonSupport.eAirFormatDirection.RX;
+        PhoenixCommonSupport.eAirFormatDirection m_eAirFormatDirection = PhoenixCommonSupport.eAirFormatDirection.DIRECTION_RX;
         string m_strFrameExportFileName = string.Empty;
         string m_strStartFrameNumb = "0";
         string m_strNumbFrame = "0";

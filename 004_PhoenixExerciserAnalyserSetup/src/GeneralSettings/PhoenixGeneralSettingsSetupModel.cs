@@ -280,7 +280,7 @@ namespace PhoenixExerciserAnalyserSetup.GeneralSettings
         {
             get
             {
-                if (m_objActiveExerciserModule.ModuleType == PhoenixCommonSupport.eModuleType.ANALYZER)
+                if (m_objActiveExerciserModule.ModuleType == PhoenixCommonSupport.eModuleType.SingleLinkCaptureMode)
                 {
                     m_bCaptureTab = true;
                 }

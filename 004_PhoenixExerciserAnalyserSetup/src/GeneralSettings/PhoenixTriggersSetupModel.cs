@@ -2,7 +2,6 @@ using System;
 using System.Xml.Linq;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixCommonModule;
-using PhoenixExerciserAnalyserSetup.Validation;
 using Agilent.BRARENIA.SPT.Widgets;
 
 namespace PhoenixExerciserAnalyserSetup.GeneralSettings

@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using System.Windows;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig;
+using PhoenixExerciserAnalyserSetup.IQDataConfiguration;
 
 namespace PhoenixExerciserAnalyserSetup.IQDataConfig
 {

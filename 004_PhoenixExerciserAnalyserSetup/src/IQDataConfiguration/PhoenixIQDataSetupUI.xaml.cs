@@ -3,11 +3,9 @@
  * DataContext. Until it is called, bindings resolve against whatever DataContext the parent passes
  * down.
  */
-using PhoenixExerciserAnalyserSetup.IQDataConfig.RFBlanking;
-using PhoenixExerciserAnalyserSetup.IQDataConfig.RFBlanking.RFBlankingData;
-using PhoenixExerciserAnalyserSetup.IQDataConfig.TrafficFlowSetup;
 using System.Windows;
 using System.Windows.Controls;
+using PhoenixExerciserAnalyserSetup.IQDataConfig;
 
 namespace PhoenixExerciserAnalyserSetup.IQDataConfiguration
 {

@@ -12,7 +12,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
 using PhoenixCommonModule.RelayCommand;
-using PhoenixCommonModule.PhoenixReadDirect;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixCommonModule;
 using System.Collections.Generic;
@@ -131,7 +130,7 @@ namespace PhoenixExerciserAnalyserSetup.LicenseInstallerUI
             UpdateInstalledLicenses();
             
             Refresh();
-            if (PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.PhoenixDebugEraseLicense))
+            if (PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.DEBUG_FEATURE_ERASE_LICENSE))
             {
                 m_objLicenseInstallerSetup.eraseAllBtn.Visibility = Visibility.Visible;
             }
@@ -363,16 +362,16 @@ namespace PhoenixExerciserAnalyserSetup.LicenseInstallerUI
                 {
                     switch(temp.Description){
                         case "M9252A-001-Gear2":
-                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.PhoenixFtrM9252A001,null);
+                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.FEATURE_001_GEAR2,null);
                             break;
                         case "M9252A-002-2link":
-                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.PhoenixFtrM9252A002,null);
+                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.FEATURE_002_2LINK,null);
                             break;
                         case "M9252A-003-2X":
-                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.PhoenixFtrM9252A003,null);
+                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.FEATURE_003_2X,null);
                             break;
                         case "M9252A-010-Adv":
-                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.PhoenixFtrM9252A010Adv,null);
+                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.FEATURE_010_ADV,null);
                             break;
                         // All four subscription variants map to the same feature key. Each passes
                         // as its value the expiry date that Refresh stored in RelatedData.
@@ -380,7 +379,7 @@ namespace PhoenixExerciserAnalyserSetup.LicenseInstallerUI
                         case "M9252A-124_SUS":
                         case "M9252AU-124_SUS":
                         case "M9252AU-112_SUS":
-                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.PhoenixFtrM9252ASUS, temp.RelatedData);
+                            lstSelFeatures.Add(PhoenixCommonSupport.eFeatureList.M9252A_SUS, temp.RelatedData);
                             break;
                     }
                 }
@@ -434,7 +433,7 @@ namespace PhoenixExerciserAnalyserSetup.LicenseInstallerUI
                 string featureStr = PhoenixCommonSupport.GetStringRepresentation(feature.Key);
                 foreach (LicenseInfo info in licenses)
                 {
-                    if (featureStr == info.Feature || (info.IsSUSLicense() && feature.Key == PhoenixCommonSupport.eFeatureList.PhoenixFtrM9252ASUS))
+                    if (featureStr == info.Feature || (info.IsSUSLicense() && feature.Key == PhoenixCommonSupport.eFeatureList.M9252A_SUS))
                     {
                         client.Remove(info);
                     }

@@ -1,13 +1,9 @@
 using PhoenixCommonModule;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixExerciserAnalyserSetup.Sequencer.SequencerSubModels;
-using PhoenixCommonModule.Schema.CSD.UIConfig;
 using System;
 using System.Xml.Linq;
-using CdfEntityLibrary.TestMacroModel;
-using PhoenixCommonModule.Schema;
 using PhoenixCommonModule.RelayCommand;
-using PhoenixExerciserAnalyserSetup.ConfigRestore;
 
 
 namespace PhoenixExerciserAnalyserSetup.Sequencer

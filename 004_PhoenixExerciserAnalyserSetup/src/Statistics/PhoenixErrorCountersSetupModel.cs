@@ -1,12 +1,7 @@
 using Agilent.M9252A.CommunicationMgr;
-using CdfEntityLibrary.TestMacroModel;
 using PhoenixCommonModule;
 using PhoenixCommonModule.RelayCommand;
-using PhoenixCommonModule.Schema;
-using PhoenixCommonModule.Schema.CSD.UIConfig;
-using PhoenixCommonModule.TimeLaps;
 using PhoenixExerciserAnalyserSetup.Base;
-using PhoenixExerciserAnalyserSetup.ConfigRestore;
 using PhoenixExerciserAnalyserSetup.Statistics;
 using System;
 using System.Collections.Generic;
@@ -520,14 +515,14 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
             try
             {
                 int iPLLStatus = 0;
-                PhoenixCommonSupport.eOperationStatus eStatus = PhoenixCommonSupport.eOperationStatus.FOOPOWERLOOP;
+                PhoenixCommonSupport.eOperationStatus eStatus = PhoenixCommonSupport.eOperationStatus.STAT_PLL_FREQUENCY;
                 PhoenixCommunicationMgr.GetInstance().GetStatus(m_objExerciserModel.ActiveModuleLink.LinkHandle, eStatus, out iPLLStatus);
 
                 float t = iPLLStatus;
                 t = t / 1000;
                 PLLStatus = t + " MHz";
 
-                eStatus = PhoenixCommonSupport.eOperationStatus.FLO_GENERATOR;
+                eStatus = PhoenixCommonSupport.eOperationStatus.STAT_PLL_STATE;
                 PhoenixCommunicationMgr.GetInstance().GetStatus(m_objExerciserModel.ActiveModuleLink.LinkHandle, eStatus, out iPLLStatus);
                 if (iPLLStatus == 1)
                 {
@@ -539,7 +534,7 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
                 }
 
                 int iTemprature = 0;
-                PhoenixCommonSupport.eModuleStatusType eMStatus = PhoenixCommonSupport.eModuleStatusType.TEMPV6;
+                PhoenixCommonSupport.eModuleStatusType eMStatus = PhoenixCommonSupport.eModuleStatusType.MODULE_STATUS_TEMPERATURE_V6;
                 PhoenixCommunicationMgr.GetInstance().GetModuleStatus(m_objExerciserModel.ActiveModuleLink.LinkHandle, eMStatus, out iTemprature);
 
 
@@ -547,7 +542,7 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
                 fTemprature = fTemprature / 100;
                 V6Temprature = fTemprature + " C";
 
-                PhoenixCommonSupport.eModuleStatusType eMStatus1 = PhoenixCommonSupport.eModuleStatusType.TEMPK7;
+                PhoenixCommonSupport.eModuleStatusType eMStatus1 = PhoenixCommonSupport.eModuleStatusType.MODULE_STATUS_TEMPERATURE_K7;
                 PhoenixCommunicationMgr.GetInstance().GetModuleStatus(m_objExerciserModel.ActiveModuleLink.LinkHandle, eMStatus1, out iTemprature);
                 fTemprature = iTemprature;
                 fTemprature = fTemprature / 100;

@@ -334,7 +334,7 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
         /// <summary>
         /// VsaTrafficTemplateType
         /// </summary>
-        private PhoenixCommonSupport.eAirFormatFamily m_eVsaTrafficTemplateType = PhoenixCommonSupport.eAirFormatFamily.Enhanced_E2_IS2000_Rel0_RC3;
+        private PhoenixCommonSupport.eAirFormatFamily m_eVsaTrafficTemplateType = PhoenixCommonSupport.eAirFormatFamily.LTE_FDD;
         public PhoenixCommonSupport.eAirFormatFamily VsaTrafficTemplateType
         {
             get { return m_eVsaTrafficTemplateType; }
@@ -353,7 +353,7 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
         /// <summary>
         /// Direction
         /// </summary>
-        private PhoenixCommonSupport.eAirFormatDirection m_eAirFormatDirection = PhoenixCommonSupport.eAirFormatDirection.Reverse;
+        private PhoenixCommonSupport.eAirFormatDirection m_eAirFormatDirection = PhoenixCommonSupport.eAirFormatDirection.DIRECTION_RX;
         public PhoenixCommonSupport.eAirFormatDirection Direction
         {
             get { return m_eAirFormatDirection; }
@@ -388,7 +388,7 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
         /// <summary>
         /// SelectedSampleFrequency
         /// </summary>
-        private PhoenixCommonSupport.eSampleFrequency m_strSelectedSampleFrequency = PhoenixCommonSupport.eSampleFrequency.SampleFrequency_16MHz;
+        private PhoenixCommonSupport.eSampleFrequency m_strSelectedSampleFrequency = PhoenixCommonSupport.eSampleFrequency.KT_DIGRF_WFM_FREQ_LTE_10;
         public PhoenixCommonSupport.eSampleFrequency SelectedSampleFrequency
         {
             get { return m_strSelectedSampleFrequency; }
@@ -429,7 +429,7 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
         {
             get
             {
-                if(PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.LSR))
+                if(PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.DEBUG_FEATURE_ENABLE_VSA_FILE_PUSH))
                 {
                     DataSourceDisabledMaskForLSR = 0;
                     return true;

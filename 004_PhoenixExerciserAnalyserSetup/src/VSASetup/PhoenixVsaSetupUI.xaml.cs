@@ -6,8 +6,6 @@ using Agilent.Cdf.Api;
 
 #region User Defined Namespaces
 using PhoenixCommonModule;
-using PhoenixCommonModule.DataModel;
-using PhoenixCommonModule.PhoenixRpc;
 #endregion
 
 namespace PhoenixExerciserAnalyserSetup.VSASetup

@@ -367,7 +367,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
         {
             try
             {
-                PhoenixCommunicationMgr.GetInstance().TxControl(m_objExerciserModel.ActiveModuleLink.LinkHandle, PhoenixCommonSupport.eTxControl.ExcerciserEnable);
+                PhoenixCommunicationMgr.GetInstance().TxControl(m_objExerciserModel.ActiveModuleLink.LinkHandle, PhoenixCommonSupport.eTxControl.TX_SI_CONTROL_START);
             }
             catch (Exception ex)
             {
@@ -379,7 +379,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
         {
             try
             {
-                PhoenixCommunicationMgr.GetInstance().TxControl(m_objExerciserModel.ActiveModuleLink.LinkHandle, PhoenixCommonSupport.eTxControl.ExcerciserDisable);
+                PhoenixCommunicationMgr.GetInstance().TxControl(m_objExerciserModel.ActiveModuleLink.LinkHandle, PhoenixCommonSupport.eTxControl.TX_SI_CONTROL_STOP);
             }
             catch (Exception ex)
             {

@@ -11,7 +11,7 @@ using System.Windows.Shapes;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixCommonModule.RelayCommand;
 using PhoenixCommonModule;
-using Agilent.JALMEVIA.CommunicationMgr;
+using Agilent.M9252A.CommunicationMgr;
 
 namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
 {
@@ -22,7 +22,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
         bool bModelUIUpdate = true;
         bool bUIModelUpdate = true;
         PhoenixCommonSupport.eAirFormatDirection m_eAirFormatDirection = new PhoenixCommonSupport.eAirFormatDirection();
-        PhoenixCommonSupport.eIQAirFormatFamily m_eTrafficTemplateType = PhoenixCommonSupport.eIQAirFormatFamily.CELLULAR_5G;
+        PhoenixCommonSupport.eIQAirFormatFamily m_eTrafficTemplateType = PhoenixCommonSupport.eIQAirFormatFamily.LTE_TDD;
         bool m_bIsFormatChanged = true;
         int CustomIQWord = 12;
         int CustomIQPair = 20;
@@ -30,7 +30,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
         PhoenixCommonSupport.eDLCChannels m_eSelectedDLCNumber;
         int m_strSelectedIQWorldLength = 16;
         int m_strSelectedIQPairs = 16;
-        PhoenixCommonSupport.eSampleFrequency m_strSelectedSampleFrequency = PhoenixCommonSupport.eSampleFrequency.FreqEighty6Point4;
+        PhoenixCommonSupport.eSampleFrequency m_strSelectedSampleFrequency = PhoenixCommonSupport.eSampleFrequency.KT_DIGRF_WFM_FREQ_LTE_1;
         decimal m_decScaleIQ = 1.0m;
         protected PhoenixCommonSupport.eSampleFrequency m_eSampleFreqDisabledMaskForLSR;
         bool m_bIsDiscontinousTransmission = false;
@@ -641,11 +641,11 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
         {
             get
             {
-                return (m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.LTE_4G &&
-                    m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.CELLULAR_5G &&
-                    m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.CDMA &&
+                return (m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.LTE_FDD &&
+                    m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.LTE_TDD &&
+                    m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.WCDMA &&
                     m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.GSM_EDGE &&
-                    m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.WIRELESS_HD_COMPLIANT);
+                    m_eTrafficTemplateType != PhoenixCommonSupport.eIQAirFormatFamily.GSM_EDGE_HUGE);
             }
         }
 
@@ -1365,7 +1365,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
         {
             uint payloadSize = PhoenixCommonSupport.GetPayloadSize(SelectedIQWorldLength, SelectedIQPairs) + 5;
             int frequency = GetFrequency();
-            if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_SEC)
+            if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_UNIT_NS)
             {
                 MinPacketGap = ((uint)(10000 / frequency)) * payloadSize;
             }
@@ -1382,7 +1382,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             int frequency = GetFrequency();
             switch (p_eTimeUnit)
             {
-                case PhoenixCommonSupport.eTimeUnit.TIME_SEC:
+                case PhoenixCommonSupport.eTimeUnit.TIME_UNIT_NS:
                     if (frequency != 0)
                     {
                         convertToUnit = (uint)(10000 / frequency) * PacketGapUI;
@@ -1393,7 +1393,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                         }
                     }
                     break;
-                case PhoenixCommonSupport.eTimeUnit.TIME_SAMPLE:
+                case PhoenixCommonSupport.eTimeUnit.TIME_UNIT_SI:
                     uint temp = (uint)(frequency * PacketGapUI / 10000);
                     convertToUnit = temp;
                     if ((frequency * PacketGapUI) % 10000 != 0)
@@ -1420,7 +1420,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             uint payloadSize = PhoenixCommonSupport.GetPayloadSize(SelectedIQWorldLength, SelectedIQPairs);
             uint packetGap = 1;
             int frequency = GetFrequency();
-            if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_SEC)
+            if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_UNIT_NS)
             {
                 packetGap = (uint)(frequency * PacketGapUI / 10000);
                 if ((frequency * PacketGapUI) % 10000 != 0)
@@ -1440,7 +1440,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             {
                 foreach (PhoenixDataInstructionQueueSetupModel item in lstInstructionModels)
                 {
-                    if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_SEC)
+                    if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_UNIT_NS)
                     {
                         packetGap = (uint)(frequency * item.PacketGap / 10000);
                         if ((frequency * item.PacketGap) % 10000 != 0)
@@ -1468,30 +1468,30 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             int frequency = 1;
             switch (lineRate)
             {
-                case PhoenixCommonSupport.eLineRate.Gbps_6G:
+                case PhoenixCommonSupport.eLineRate.Primary:
                     switch (transmitMode)
                     {
-                        case PhoenixCommonSupport.eTransmitMode.SingleMode:
+                        case PhoenixCommonSupport.eTransmitMode.SysBurst:
                             frequency = 26;
                             break;
-                        case PhoenixCommonSupport.eTransmitMode.DualMode:
+                        case PhoenixCommonSupport.eTransmitMode.Gear1:
                             frequency = 1248;
                             break;
-                        case PhoenixCommonSupport.eTransmitMode.QuadMode:
+                        case PhoenixCommonSupport.eTransmitMode.Gear2:
                             frequency = 2496;
                             break;
                     }
                     break;
-                case PhoenixCommonSupport.eLineRate.Gbps_12G:
+                case PhoenixCommonSupport.eLineRate.Secondary:
                     switch (transmitMode)
                     {
-                        case PhoenixCommonSupport.eTransmitMode.SingleMode:
+                        case PhoenixCommonSupport.eTransmitMode.SysBurst:
                             frequency = 26;
                             break;
-                        case PhoenixCommonSupport.eTransmitMode.DualMode:
+                        case PhoenixCommonSupport.eTransmitMode.Gear1:
                             frequency = 1256;
                             break;
-                        case PhoenixCommonSupport.eTransmitMode.QuadMode:
+                        case PhoenixCommonSupport.eTransmitMode.Gear2:
                             frequency = 2912;
                             break;
                     }

@@ -5,7 +5,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using Agilent.M9252A.CommunicationManagerDL;
 using PhoenixExerciserAnalyserSetup.IQDataConfiguration;
 
 namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
