@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using PhoenixExerciserAnalyserSetup.Base;
+using PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfiguration;
+using PhoenixExerciserAnalyserSetup.GeneralSettings;
+using Xunit;
+using static Phoenix.Tests.DriverSession;
+using static PhoenixCommonModule.PhoenixCommonSupport;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// 004's page models over a module whose active link is open on the driver stand-in. A whole link (all eight pages)
+    /// cannot be built here: its pages hold WPF controls.
+    /// </summary>
+    public class ExerciserModelTests
+    {
+        private static PhoenixExerciserModule OpenModule()
+        {
+            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
+            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
+            objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0)
+            {
+                LinkHandle = nLinkHandle,
+                ExerciserModels = new List<PhoenixExerciserModelBase>()
+            };
+            return objModule;
+        }
+
+        [Fact]
+        public void LinkSettingsAreSavedAppliedAndReadBackFromTheHardware()
+        {
+            PhoenixExerciserModule objModule = OpenModule();
+            PhoenixLinkSetupModel objLink = new PhoenixLinkSetupModel(objModule)
+            {
+                LineRate = eLineRate.Secondary,
+                TransmitMode = eTransmitMode.Gear2,
+                RxLane3Polarity = true,
+                SyncLength = 12
+            };
+            XElement xeSettings = new XElement("PhoenixGeneralSettings", objLink.Serialize(true));
+
+            Manager.ApplySettingsToHardware(objModule.PortHandle, objModule.ActiveModuleLink.LinkHandle, xeSettings);
+            PhoenixLinkSetupModel objReloaded = new PhoenixLinkSetupModel(objModule);
+            objReloaded.ReloadChildModelsFrmHWSettings(objModule.ActiveModuleLink.LinkHandle);
+
+            Assert.Equal(eLineRate.Secondary, objReloaded.LineRate);
+            Assert.Equal(eTransmitMode.Gear2, objReloaded.TransmitMode);
+            Assert.True(objReloaded.RxLane3Polarity);
+            Assert.False(objReloaded.RxLane2Polarity);
+            Assert.Equal(12, objReloaded.SyncLength);
+
+            PhoenixLinkSetupModel objLoaded = new PhoenixLinkSetupModel(objModule);
+            objLoaded.ReInitializeModel(xeSettings);
+            Assert.Equal(objLink.Serialize(true).ToString(), objLoaded.Serialize(true).ToString());
+        }
+
+        private static PhoenixMainMemoryFrameConfigSetupModel TwoInstructions(PhoenixExerciserModule p_objModule)
+        {
+            PhoenixMainMemoryFrameConfigSetupModel objFrames = new PhoenixMainMemoryFrameConfigSetupModel(p_objModule);
+            objFrames.CmdControlInstruction.Execute("Add");
+            objFrames.AddControlPacketToVectorList(new ConfiguredFrames("1", "Reset", "Predefined", "Tx", "1", "Fixed", "01", "0", "0", "0", "00010000"));
+            objFrames.CmdControlPacket.Execute("AddWait");
+            objFrames.SelectedInstruction.LoopCount = 2;
+            objFrames.CmdControlInstruction.Execute("Add");
+            objFrames.AddControlPacketToVectorList(new ConfiguredFrames("2", "Ping", "Predefined", "Tx", "1", "Fixed", "02", "0", "0", "0", "00020000"));
+            return objFrames;
+        }
+
+        [Fact]
+        public void MainMemoryFramesAndInstructionsReachTheDriver()
+        {
+            PhoenixExerciserModule objModule = OpenModule();
+            PhoenixMainMemoryFrameConfigSetupModel objFrames = TwoInstructions(objModule);
+
+            objFrames.AddControlFrames();
+            objFrames.StartTraffic();
+
+            int nTxFrames;
+            Manager.GetCapturedFrameCount(objModule.ActiveModuleLink.LinkHandle, "tx", out nTxFrames);
+            Assert.Equal(3, nTxFrames);
+        }
+
+        [Fact]
+        public void MainMemoryListsKeepTheirNumberingAndSurviveSaveAndLoad()
+        {
+            PhoenixExerciserModule objModule = OpenModule();
+            PhoenixMainMemoryFrameConfigSetupModel objFrames = TwoInstructions(objModule);
+            objFrames.SelectedInstruction = objFrames.LstControlInstructions[0];
+            objFrames.SelectedCntrlFrameVector = objFrames.lstInstructionSpecificControlFrameVectorsUI[0];
+            objFrames.CmdControlPacket.Execute("Delete");
+            Assert.Equal("1", Assert.Single(objFrames.lstInstructionSpecificControlFrameVectorsUI).CntrlPacket.CntrlFrameSerialNumber);
+
+            XElement xeSaved = new XElement("Link", objFrames.Serialize(true));
+            PhoenixMainMemoryFrameConfigSetupModel objLoaded = new PhoenixMainMemoryFrameConfigSetupModel(objModule);
+            objLoaded.ReInitializeModel(xeSaved);
+
+            Assert.Equal(xeSaved.Elements().Single().ToString(), objLoaded.Serialize(true).ToString());
+            objLoaded.CmdControlInstruction.Execute("Delete");
+            Assert.Equal("Instruction 1", Assert.Single(objLoaded.LstControlInstructions).InstructionName);
+        }
+    }
+}
