@@ -79,6 +79,7 @@ namespace PhoenixExerciserAnalyserSetup
         {
             objConnectionModel = new PhoenixConnectionSetupModel();
             this.Add(objExerciserCollectionModel=new PhoenixExerciserCollectionSetupModel());
+            objExerciserCollectionModel.ModuleSetup = this;
         }
         #endregion
 
@@ -216,7 +217,7 @@ namespace PhoenixExerciserAnalyserSetup
                 objModuleInfo.SlotNumber = iSlotNum.ToString();
                 objModuleInfo.BusNumber = iChassisNum.ToString();
                 objModuleInfo.InstrumentId = iInstrumentId;
-                PhoenixExerciserModule objExerciserModel = new PhoenixExerciserModule(objModuleInfo.ModuleName, objModuleInfo.SelectedModuleType, "Chassis", objModuleInfo.SlotNumber, objModuleInfo.SerialNumber, objModuleInfo.Status, objModuleInfo.LinkNumber,objModuleInfo.InstrumentId);
+                PhoenixExerciserModule objExerciserModel = new PhoenixExerciserModule(objModuleInfo.ModuleName, objModuleInfo.SelectedModuleType, iChassisNum.ToString(), objModuleInfo.SlotNumber, objModuleInfo.SerialNumber, objModuleInfo.Status, objModuleInfo.LinkNumber,objModuleInfo.InstrumentId);
 
                 for (int i = 0; i < objModuleInfo.LinkNumber; i++)
                 {

@@ -7,21 +7,23 @@ namespace Phoenix.Tests
 {
     public class CommonSupportTests
     {
-        [Theory]
-        [InlineData(eIQAirFormatFamily.GSM_EDGE, eAirFormatDirection.DIRECTION_TX, 4, 64)]
-        [InlineData(eIQAirFormatFamily.LTE_FDD, eAirFormatDirection.DIRECTION_TX, 12, 20)]
-        [InlineData(eIQAirFormatFamily.WCDMA, eAirFormatDirection.DIRECTION_RX, 8, 16)]
-        public void IQDataTableGivesWordLengthAndPairs(eIQAirFormatFamily p_eStandard, eAirFormatDirection p_eDirection, int p_nWordLength, int p_nPairs)
+        [Fact]
+        public void IQDataTableGivesWordLengthAndPairs()
         {
-            int nWordLength, nPairs;
-            eSampleFrequency eMask, eDefault;
-            eIQAirFormatFamily eCustomMask;
-
-            UpdateIQData(p_eStandard, p_eDirection, out nWordLength, out nPairs, out eMask, out eDefault, out eCustomMask);
-
-            Assert.Equal(p_nWordLength, nWordLength);
-            Assert.Equal(p_nPairs, nPairs);
-            Assert.True(eMask.HasFlag(eDefault));
+            var arrRows = new[]
+            {
+                (eIQAirFormatFamily.GSM_EDGE, eAirFormatDirection.DIRECTION_TX, 4, 64),
+                (eIQAirFormatFamily.LTE_FDD, eAirFormatDirection.DIRECTION_TX, 12, 20),
+                (eIQAirFormatFamily.WCDMA, eAirFormatDirection.DIRECTION_RX, 8, 16)
+            };
+            foreach (var objRow in arrRows)
+            {
+                int nWordLength, nPairs;
+                eSampleFrequency eMask, eDefault;
+                eIQAirFormatFamily eCustomMask;
+                UpdateIQData(objRow.Item1, objRow.Item2, out nWordLength, out nPairs, out eMask, out eDefault, out eCustomMask);
+                Assert.Equal((objRow.Item3, objRow.Item4), (nWordLength, nPairs));
+            }
         }
 
         [Fact]

@@ -81,7 +81,7 @@ namespace PhoenixExerciserAnalyserSetup.Base
         /// <param name="ActiveExerciser"></param>
         public void GetActiveExerciserModuleLink(PhoenixExerciserModule ActiveExerciser)
         {
-            foreach (PhoenixExerciserModuleLinks Link in ActiveExerciser.ModuleLinks)
+            foreach (PhoenixExerciserModuleLinks Link in ModuleLinks)
             {
                 if (ActiveLinkName == Link.Name)
                 {

@@ -233,7 +233,6 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
                     objPhoenixExerciserModuleInformation.ModuleName = onlineInstruments[i_strKey]["ModuleName"];
                     objPhoenixExerciserModuleInformation.SerialNumber = onlineInstruments[i_strKey]["SerialNumber"];
                     objPhoenixExerciserModuleInformation.BusNumber = onlineInstruments[i_strKey]["BusNumber"] + " / " + onlineInstruments[i_strKey]["SlotNumber"];
-                    objPhoenixExerciserModuleInformation.BusNumber = onlineInstruments[i_strKey]["SlotNumber"];
                     objPhoenixExerciserModuleInformation.SlotNumber = onlineInstruments[i_strKey]["SlotNumber"];
                     objPhoenixExerciserModuleInformation.Status = onlineInstruments[i_strKey]["Status"];
                     objPhoenixExerciserModuleInformation.Type = onlineInstruments[i_strKey]["ModuleType"];

@@ -37,5 +37,48 @@ namespace PhoenixExerciserAnalyserSetup.ExerciserGUI
             // model at once. Passing null leaves those bindings with no source.
             this.DataContext = p_objPhoenixExerciserCollectionSetupModel;
         }
+
+        private PhoenixExerciserCollectionSetupModel Model
+        {
+            get { return (PhoenixExerciserCollectionSetupModel)this.DataContext; }
+        }
+
+        private void openMenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.OpenFileDialog dlgOpen = new Microsoft.Win32.OpenFileDialog { Filter = "Configuration (*.xml)|*.xml" };
+            if (dlgOpen.ShowDialog(Window.GetWindow(this)) == true)
+            {
+                Model.OpenConfiguration(dlgOpen.FileName);
+            }
+        }
+
+        private void saveMenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            Model.SaveConfiguration();
+        }
+
+        private void saveAsMenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog dlgSave = new Microsoft.Win32.SaveFileDialog { Filter = "Configuration (*.xml)|*.xml" };
+            if (dlgSave.ShowDialog(Window.GetWindow(this)) == true)
+            {
+                Model.SaveConfigurationAs(dlgSave.FileName);
+            }
+        }
+
+        private void exitMenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            MessageBoxResult eAnswer = MessageBox.Show(PhoenixCommonModule.PhoenixCommonSupport.STR_MSG_SAVE_CONFIG, "Exit", MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
+            if (eAnswer == MessageBoxResult.Cancel)
+            {
+                return;
+            }
+            if (eAnswer == MessageBoxResult.Yes)
+            {
+                Model.SaveConfiguration();
+            }
+            Model.CloseSession();
+            Application.Current.Shutdown();
+        }
     }
 }
