@@ -79,7 +79,7 @@ namespace Phoenix.Utilities.SignalInserterWrapper
                     byte[] iqArrayInByte = null;
                     byte[] markersArrayInByte = null;
                     int licenseGroupNumber = 9;
-                    AcclLicenseType accType = AcclLicenseType.Rfsg;
+                    AcclLicenseType accType = AcclLicenseType.NodeLockOnlyLicense;
                     try
                     {
                         int loopingCnt = 0;
@@ -211,12 +211,13 @@ namespace Phoenix.Utilities.SignalInserterWrapper
                 }
                 else
                 {
+                    int nSampleIndex = 0;
                     while (!blnDoneInserting)
                     {
                         // Choose 8PSK
                         bool b8Psk = false;
-                        string strPayload = string.Empty;
-                        if (Enumerable.Count(locListOfSamples) > 0)
+                        string strPayload = GetPacketPayload(locListOfSamples, ref nSampleIndex);
+                        if (strPayload.Length > 0)
                         {
                             if (!(m_bEnableDtx & b8Psk))
                             {
@@ -233,6 +234,34 @@ namespace Phoenix.Utilities.SignalInserterWrapper
             }
             nNumSamples = locListOfSamples.Count / 2;
             #endregion // Code Framework
+        }
+
+        /// <summary>
+        /// Packs the next packet, IQPair I/Q pairs of IQWord bits each, most significant bit first, into a payload
+        /// of hexadecimal digits, and moves the sample index past it; an empty payload once the samples are used up.
+        /// </summary>
+        private string GetPacketPayload(List<int> listOfSamples, ref int sampleIndex)
+        {
+            int nPacketSamples = Math.Min(m_nIQPair * 2, listOfSamples.Count - sampleIndex);
+            if (nPacketSamples <= 0)
+            {
+                return string.Empty;
+            }
+            byte[] arrPayload = new byte[(m_nIQPair * 2 * m_nIQWord + 7) / 8];
+            int nBit = 0;
+            for (int nSample = 0; nSample < nPacketSamples; nSample++)
+            {
+                int nCode = listOfSamples[sampleIndex + nSample];
+                for (int nBitOfWord = m_nIQWord - 1; nBitOfWord >= 0; nBitOfWord--, nBit++)
+                {
+                    if (((nCode >> nBitOfWord) & 1) == 1)
+                    {
+                        arrPayload[nBit / 8] |= (byte)(0x80 >> (nBit % 8));
+                    }
+                }
+            }
+            sampleIndex += nPacketSamples;
+            return Convert.ToHexString(arrPayload);
         }
 
         private bool GetFramePayload(List<int> listOfSamples, ref int startIndex, ref int slotEndIndex, List<byte> markerList, bool insertPre, ref int numSymbolsProcessed)

@@ -1018,132 +1018,132 @@ internal partial class Module1
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeMemory(void* memory);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ReleaseMemory(void* memory);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestroyObject(ao* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* CopyConstructValue(ad* instance, ad* source);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestroyValue(ad* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* GetValueText(ad* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* ConstructValueFromText(ad* instance, sbyte* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* AllocateMemory(uint size);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int QueryNativeState();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int RegisterExitCallback(void* callback);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void InitializeNativeBlock(void* block, ak* info);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void SetNativeValue(void* target, int value);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int InvokeNativeHandler(void* handler, void* context, int code, void* data);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ReportInvalidParameter();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int CompareNative(void* first, void* second);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ao* ConstructObjectFromText(ao* instance, sbyte** text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ao* ConstructObject(ao* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* CopyConstructWide(bk* instance, bk* source);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestroyWide(bk* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ao* CopyConstructObject(ao* instance, ao* source);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern long QueryInt64(long* value);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ao* ConstructObjectFromText(ao* instance, sbyte** text, int flags);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* ConstructValue(ad* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* GetValueCharAt(ad* instance, uint index);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* AssignValue(ad* instance, ad* source);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void TransferValue(ad* instance, ad* source);
@@ -1175,32 +1175,32 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ProcessBuffers(byte* first, byte* second);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* AppendValue(ad* instance, ad* source);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* AssignValueText(ad* instance, sbyte* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint GetValueLength(ad* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ResizeValue(ad* instance, uint length);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint FindValueText(ad* instance, sbyte* text, uint start);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ad* SubstringValue(ad* instance, ad* result, uint start, uint length);
@@ -1488,12 +1488,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool IsHandleOpen(bu* handle);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int ParseInteger(sbyte* text, sbyte** end, int radix);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int* GetErrorNumber();
@@ -1521,99 +1521,99 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool ReadSecondaryHandle(bo* handle, byte* buffer, int length);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* AllocateArray(uint size);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool ValueLess(ad* first, ad* second);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool ValueEqualsText(ad* value, sbyte* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern double ParseDouble(sbyte* text, sbyte** end);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* ConstructWide(bk* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* AssignWide(bk* instance, bk* source);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* ConstructWideFromText(bk* instance, char* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* GetWideText(bk* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint GetWideLength(bk* instance);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint FindWideChar(bk* instance, [MarshalAs(UnmanagedType.U2)] char value, uint start);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* SubstringWide(bk* instance, bk* result, uint start, uint length);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int CompareWideText(char* first, char* second, uint count);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* CombineWideText(bk* instance, char* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* AssignWideText(bk* instance, char* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bk* AppendWideText(bk* instance, char* text);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint FindWide(bk* instance, bk* value, uint start);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint FindWideText(bk* instance, char* text, uint start);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint GetModuleFileNameNative(dh* module, char* buffer, uint size);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern dh* GetModuleHandleNative(char* name);
@@ -1641,7 +1641,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int TranslateCode(int code);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint FindValue(ad* instance, ad* value, uint start);
@@ -1650,7 +1650,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* GetNativeContext();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ExitNative(int code);
@@ -1659,62 +1659,62 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void TerminateNative();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void SleepNative(uint milliseconds);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ThrowModuleLoadException(string message, Exception innerException);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ThrowModuleLoadException(string message);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void CleanupNativeState();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ThrowNestedModuleLoadException(Exception outerException, Exception innerException);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void RegisterDomainUnload(EventHandler handler);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void UninitializeNativeState();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void InitializeNativeState();
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int InitializeNativeTable(d6* table);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* EncodePointer(void* pointer);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* DecodePointer(void* pointer);
 
-	[DllImport("", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("SourceWaveformServices", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* GetEncodedNullPointer();

@@ -11,7 +11,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using tallalor = Agilent.Cdf.Api;
 using org = Agilent.Cdf.Api.Licensing;
-using ale = Agilent.Cdf.Api.Security;
 
 namespace SourceWaveformServices
 { // START: namespace SourceWaveformServices

@@ -10,7 +10,6 @@
  */
 using tallalor = Agilent.Cdf.Api;
 using org = Agilent.Cdf.Api.Licensing;
-using ale = Agilent.Cdf.Api.Security;
 using System;
 using System.Linq;
 using System.IO;
