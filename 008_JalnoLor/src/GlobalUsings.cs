@@ -1,0 +1,1 @@
+global using I2CCommManager = JalnoLor.I2CCommManager;
