@@ -179,7 +179,7 @@ namespace Interop.JalnoLor
 
     public enum EDIGRFStatisticCounterStatus
     {
-        DlcSent, ClcSent, NakSent, RetransSent, DlcRcvd, ClcRcvd, NestedFrame, NakRcvd, RetransRcvd, CrcErr, CriErr, FrammingError, LengthError
+        DlcSent, ClcSent, NakSent, RetransSent, DlcRcvd, ClcRcvd, NestedFrame, NakRcvd, RetransRcvd, CrcErr, CriErr, MissingEof, FrammingError, LengthError
     }
 
     public enum EDIGRFDropPacketType { }

@@ -3,7 +3,10 @@ using System.Linq;
 using System.Xml.Linq;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfiguration;
+using PhoenixExerciserAnalyserSetup.FrameUpload;
 using PhoenixExerciserAnalyserSetup.GeneralSettings;
+using PhoenixExerciserAnalyserSetup.Statistics;
+using System.IO;
 using Xunit;
 using static Phoenix.Tests.DriverSession;
 using static PhoenixCommonModule.PhoenixCommonSupport;
@@ -99,6 +102,47 @@ namespace Phoenix.Tests
             Assert.Equal(xeSaved.Elements().Single().ToString(), objLoaded.Serialize(true).ToString());
             objLoaded.CmdControlInstruction.Execute("Delete");
             Assert.Equal("Instruction 1", Assert.Single(objLoaded.LstControlInstructions).InstructionName);
+        }
+    
+        [Fact]
+        public void StatisticsCountTransmittedFramesResetAndShowStatus()
+        {
+            PhoenixExerciserModule objModule = OpenModule();
+            int nLink = objModule.ActiveModuleLink.LinkHandle;
+            TwoInstructions(objModule).AddControlFrames();
+            Manager.TxControl(nLink, eTxControl.TX_CONTROL_START);
+            PhoenixErrorCountersSetupModel objCounters = new PhoenixErrorCountersSetupModel(objModule);
+
+            objCounters.TakeSnapShot.Execute(null);
+            Assert.Equal(("3", "3", "0"), (objCounters.ClcSent, objCounters.ClcRcvd, objCounters.CrcRcvd));
+
+            objCounters.CmdResetStatistics.Execute(null);
+            Assert.Equal("0", objCounters.ClcSent);
+
+            objCounters.CmdUpDateStatus.Execute(null);
+            Assert.Equal("1248 MHz- PLL Locked", objCounters.PLLStatus);
+            Assert.EndsWith(" C", objCounters.V6Temprature);
+        }
+
+        [Fact]
+        public void FrameUploadCountsAndExportsTheCapturedFrames()
+        {
+            PhoenixExerciserModule objModule = OpenModule();
+            FrameUploadModel objUpload = new FrameUploadModel(objModule);
+            objUpload.StartTraffic();
+            TwoInstructions(objModule).AddControlFrames();
+            Manager.TxControl(objModule.ActiveModuleLink.LinkHandle, eTxControl.TX_CONTROL_START);
+            objUpload.StopTraffic();
+            Assert.Equal((3, 3), (objUpload.TxCount, objUpload.RxCount));
+
+            string strFile = TempFile(".txt");
+            objUpload.FrameExportFileName = strFile;
+            objUpload.StartFrameNumb = "1";
+            objUpload.NumbFrame = "2";
+            objUpload.CmdExportData.Execute("FrameExport");
+
+            Assert.Equal(new[] { "00010000", "00020000" }, File.ReadAllLines(strFile));
+            File.Delete(strFile);
         }
     }
 }

@@ -19,6 +19,11 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
         private Timer m_tDigRFTimer;
         private Timer m_tGPIOTimer;
         private Timer m_tStatusTimer;
+        /// <summary>
+        /// The view's thread, on which the auto-update timers run their updates
+        /// </summary>
+        private readonly System.Threading.SynchronizationContext m_objUiContext = System.Threading.SynchronizationContext.Current;
+        private ICommand m_cmdResetStatistics;
         private PhoenixErrorCountersSetupUI m_objStatsSetup;
 
         ICommand m_cmdTakeSnapShot;
@@ -87,7 +92,22 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
 
         void m_tDigRFTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            LaunchSnapShot();
+            RunOnUiThread(LaunchSnapShot);
+        }
+
+        /// <summary>
+        /// Runs an update on the view's thread, or at once when there is no view thread
+        /// </summary>
+        void RunOnUiThread(Action p_actUpdate)
+        {
+            if (m_objUiContext == null)
+            {
+                p_actUpdate();
+            }
+            else
+            {
+                m_objUiContext.Send(delegate { p_actUpdate(); }, null);
+            }
         }
 
         void TimerGPIOSwitch()
@@ -106,7 +126,7 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
 
         void m_tGPIOTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            GPIOSnapshot();
+            RunOnUiThread(GPIOSnapshot);
         }
 
         void TimerStatusSwitch()
@@ -125,7 +145,7 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
 
         void m_tStatusTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            GetStatus();
+            RunOnUiThread(GetStatus);
         }
         #endregion
 
@@ -186,9 +206,21 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
             {
                 if (m_cmdGetStatistics == null)
                 {
-                    m_cmdGetStatistics = new RelayCommand(param => this.ResetStatistics(), param => this.CanResetStatistics());
+                    m_cmdGetStatistics = new RelayCommand(param => this.LaunchGetStatistics(), param => this.CanLaunchSnapShot());
                 }
                 return m_cmdGetStatistics;
+            }
+        }
+
+        public ICommand CmdResetStatistics
+        {
+            get
+            {
+                if (m_cmdResetStatistics == null)
+                {
+                    m_cmdResetStatistics = new RelayCommand(param => this.ResetStatistics(), param => this.CanResetStatistics());
+                }
+                return m_cmdResetStatistics;
             }
         }
 
@@ -228,7 +260,7 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
             RetransRcvd = dictStatsErrors["RetransRcvd"].ToString();
             CrcRcvd = dictStatsErrors["CrcErr"].ToString();
             CriRcvd = dictStatsErrors["CriErr"].ToString();
-            MissingEofRcvd = dictStatsErrors["FrammingError"].ToString();
+            MissingEofRcvd = dictStatsErrors["MissingEof"].ToString();
             FrmErrRcvd = dictStatsErrors["FrammingError"].ToString();
             FrmLengthErrRcvd = dictStatsErrors["LengthError"].ToString();
         }

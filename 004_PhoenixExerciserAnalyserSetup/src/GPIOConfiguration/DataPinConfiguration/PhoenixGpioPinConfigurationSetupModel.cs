@@ -376,6 +376,21 @@ namespace PhoenixExerciserAnalyserSetup.GPIOConfiguration.DataPinConfiguration
 
                     for (int i = 0; i < objLstLocal.Count(); i++)
                         lstGPIODataVectors.Add(objLstLocal[i]);
+
+                    // The hardware keeps vectors by index: it is rewritten with the rows that remain.
+                    try
+                    {
+                        PhoenixCommunicationMgr phoenixCommunicationMgr = PhoenixCommunicationMgr.GetInstance();
+                        phoenixCommunicationMgr.ClearGPIOData(m_objExerciserModel.ActiveModuleLink.LinkHandle);
+                        foreach (PhoenixGPIODataVector objVector in lstGPIODataVectors)
+                        {
+                            phoenixCommunicationMgr.AddGPIOData(m_objExerciserModel.ActiveModuleLink.LinkHandle, objVector.Timer, objVector.BankAData, objVector.BankBData);
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        PhoenixCommonSupport.ShowError(e.Message);
+                    }
                 }
             }
         }
