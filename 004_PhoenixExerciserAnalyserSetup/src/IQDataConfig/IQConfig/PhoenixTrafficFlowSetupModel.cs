@@ -795,8 +795,8 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                                 {
                                     foreach (var item in lstSelectedIQFiles)
                                     {
-                                        if (item.IQFileName == instructionFileName)
-                                            InstructionSelectedFile = item;
+                                        if (item.IQFileName == (string)kspcxmlLoop.Attribute("IQFileName"))
+                                            objDataLoop.SelectedFileInInstruction = item;
                                     }
                                 }
                             }
@@ -1055,12 +1055,16 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             foreach (PhoenixIQDataFile ksIQDataFile in lstSelectedIQFiles)
             {
                 filename = System.IO.Path.Combine(iqFilePath, ksIQDataFile.IQFileName);
-                if (System.IO.File.Exists(filename))
+                // A file that already sits in the folder is kept as it is: deleting it would delete the source.
+                if (!string.Equals(System.IO.Path.GetFullPath(ksIQDataFile.IQFilePath), System.IO.Path.GetFullPath(filename), StringComparison.OrdinalIgnoreCase))
                 {
-                    System.IO.File.Delete(filename);
-                }
+                    if (System.IO.File.Exists(filename))
+                    {
+                        System.IO.File.Delete(filename);
+                    }
 
-                System.IO.File.Copy(ksIQDataFile.IQFilePath, filename, true);
+                    System.IO.File.Copy(ksIQDataFile.IQFilePath, filename, true);
+                }
 
                 XElement objXmlIQDataFile = new XElement("IQDataFile",
                     new XAttribute("IQFileName", ksIQDataFile.IQFileName),
@@ -1418,6 +1422,10 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
         private void UpdateITGRange(bool bIsFreqChanged)
         {
             uint payloadSize = PhoenixCommonSupport.GetPayloadSize(SelectedIQWorldLength, SelectedIQPairs);
+            if (payloadSize == 0)
+            {
+                return;
+            }
             uint packetGap = 1;
             int frequency = GetFrequency();
             if (TimeUnit == PhoenixCommonSupport.eTimeUnit.TIME_UNIT_NS)

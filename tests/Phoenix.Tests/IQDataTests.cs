@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using PhoenixExerciserAnalyserSetup.Base;
+using PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig;
+using Xunit;
+using static Phoenix.Tests.DriverSession;
+using static PhoenixCommonModule.PhoenixCommonSupport;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// The IQ Data page's traffic flow over a link opened on the driver stand-in.
+    /// </summary>
+    public class IQDataTests
+    {
+        private static PhoenixExerciserModule OpenModule()
+        {
+            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
+            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
+            objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = nLinkHandle, ExerciserModels = new System.Collections.Generic.List<PhoenixExerciserModelBase>() };
+            return objModule;
+        }
+
+        [Fact]
+        public void AddedIQFileCountsItsPayloads()
+        {
+            PhoenixTrafficFlowSetupModel objFlow = new PhoenixTrafficFlowSetupModel(OpenModule(), "Data Channel 1");
+            string strFile = WriteIQFile(50);
+
+            objFlow.IQSelectedFile = strFile;
+
+            PhoenixIQDataFile objFile = Assert.Single(objFlow.lstSelectedIQFiles);
+            Assert.Equal(Path.GetFileName(strFile), objFile.IQFileName);
+            Assert.True(objFile.NumPackets > 0);
+            File.Delete(strFile);
+        }
+
+        [Fact]
+        public void InstructionsKeepTheirNumberingWhenAddedDeletedAndMoved()
+        {
+            PhoenixTrafficFlowSetupModel objFlow = new PhoenixTrafficFlowSetupModel(OpenModule(), "Data Channel 1");
+            for (int i = 0; i < 3; i++)
+            {
+                objFlow.DataFrmInstructionManipulation.Execute("AddInstruction");
+            }
+            objFlow.SelectedIQInstruction = objFlow.lstInstructionModels[0];
+            objFlow.SelectedIQInstruction.LoopCount = 7;
+            objFlow.DataFrmInstructionManipulation.Execute("MoveDownInstruction");
+            Assert.Equal(7u, objFlow.lstInstructionModels[1].LoopCount);
+
+            objFlow.SelectedIQInstruction = objFlow.lstInstructionModels[0];
+            objFlow.DataFrmInstructionManipulation.Execute("DeleteInstruction");
+
+            Assert.Equal(new[] { "1", "2" }, objFlow.lstInstructionModels.Select(i => i.InstructionName));
+            Assert.Equal(7u, objFlow.lstInstructionModels[0].LoopCount);
+        }
+    }
+}
