@@ -81,7 +81,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration
       {
          if (TabHeader == "Control Frames")
          {
-            if (m_objFrmConfigSetupModel.IsTxStoped == true)
+            if (IsTxStoped == true)
             {
                m_objFrmConfigSetupModel.AddControlFrames();
             }
@@ -92,7 +92,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration
          }
          else
          {
-            if (m_objFrmConfigSetupModel.IsSIStoped == true)
+            if (IsSIStoped == true)
             {
                m_objSendImmediateSetupModel.AddControlFrames();
             }

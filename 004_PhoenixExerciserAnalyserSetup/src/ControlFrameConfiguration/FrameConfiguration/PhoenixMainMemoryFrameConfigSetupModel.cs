@@ -127,7 +127,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
         }
 
         /// <summary>
-        /// AddWait, Delete or DeleteAll control packets of the selected instruction
+        /// AddWait, Edit, Delete or DeleteAll control packets of the selected instruction
         /// </summary>
         public ICommand CmdControlPacket
         {
@@ -397,6 +397,12 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
             List<PhoenixControlFrameVector> lstVectors = m_objSelectedInstruction.LstCntrlInstructionControlVectors;
             switch (p_strAction)
             {
+                case "Edit":
+                    if (m_objSelectedCntrlFrameVector != null)
+                    {
+                        LaunchFrameEdtiorUIOnClick();
+                    }
+                    break;
                 case "AddWait":
                     ConfiguredFrames objWaitFrame = new ConfiguredFrames();
                     objWaitFrame.Title = STR_WAIT_FRAME_TITLE;
