@@ -400,6 +400,8 @@ namespace PhoenixVsaLaunchNConfig
 
             if(blockSize > data.Length)
                 blockSize = data.Length;
+            if (blockSize <= 0)
+                return;     // no data read, or no block asked for: nothing to send
 
             int blocks = data.Length / blockSize;   //blocks in data
             int partialBlock = data.Length % blockSize; //partial block in data
@@ -1344,13 +1346,15 @@ namespace PhoenixVsaLaunchNConfig
         public void CloseVSA()
         {
             m_nVSAInstance = 0;
-            m_objVsaApp.Quit();
+            if (m_objVsaApp != null)
+                m_objVsaApp.Quit();
         }
 
 
         public void ResetVSA()
         {
-            m_objVsaApp.Preset();
+            if (m_objVsaApp != null)
+                m_objVsaApp.Preset();
         }
         #endregion
     }        

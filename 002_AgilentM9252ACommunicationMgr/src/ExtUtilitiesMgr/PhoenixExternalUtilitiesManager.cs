@@ -70,6 +70,7 @@ namespace Agilent.M9252A.CommunicationMgr.ExtUtilitiesMgr
             {
 
                 bReturn = PhoenixVsaLaunchNConfig.PhoenixVsaLibrary.GetInstance(p_nlinkID).LaunchVsa(p_bIsVisible);
+                PhoenixVsaLaunchNConfig.PhoenixVsaLibrary.GetInstance(p_nlinkID).operationEvent -= PhoenixExternalUtilitiesManager_operationEvent;
                 PhoenixVsaLaunchNConfig.PhoenixVsaLibrary.GetInstance(p_nlinkID).operationEvent += PhoenixExternalUtilitiesManager_operationEvent; 
             }
             catch(System.Exception)
