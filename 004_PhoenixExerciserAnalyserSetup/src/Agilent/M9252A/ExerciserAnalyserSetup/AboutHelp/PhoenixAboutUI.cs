@@ -118,12 +118,12 @@ namespace Agilent.M9252A.ExerciserAnalyserSetup.AboutHelp
         /// <param name="e"></param>
         private void hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            // Empty or missing links leave the event unhandled; otherwise the absolute URI text is
-            // handed to the shell, which opens it with the registered program, such as the default
+            // Empty or missing links leave the event unhandled; otherwise the URI text (absolute, or
+            // relative to the working folder) is handed to the shell, which opens it with the registered program, such as the default
             // browser.
             if (e.Uri != null && !String.IsNullOrEmpty(e.Uri.OriginalString))
             {
-                Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
+                Process.Start(new ProcessStartInfo(e.Uri.IsAbsoluteUri ? e.Uri.AbsoluteUri : e.Uri.OriginalString) { UseShellExecute = true });
                 e.Handled = true;
             }
         }
