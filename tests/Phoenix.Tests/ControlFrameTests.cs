@@ -16,9 +16,7 @@ namespace Phoenix.Tests
     {
         private static PhoenixSendImmediateMemoryFrameConfigSetupModel SIList(out PhoenixExerciserModule p_objModule)
         {
-            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
-            p_objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
-            p_objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = nLinkHandle, ExerciserModels = new List<PhoenixExerciserModelBase>() };
+            p_objModule = OpenModule();
             PhoenixSendImmediateMemoryFrameConfigSetupModel objSI = new PhoenixSendImmediateMemoryFrameConfigSetupModel(p_objModule);
             objSI.AddSIPacketToVectorList(new ConfiguredFrames("1", "Reset", "Predefined", "Tx", "1", "Fixed", "01", "0", "0", "0", "00010000"));
             objSI.AddSpecialSendImmediateConfig.Execute(null);

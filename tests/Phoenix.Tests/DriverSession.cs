@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Collections.Generic;
 using Agilent.M9252A.CommunicationMgr;
+using PhoenixExerciserAnalyserSetup.Base;
 using Xunit;
 using static PhoenixCommonModule.PhoenixCommonSupport;
 
@@ -38,6 +40,15 @@ namespace Phoenix.Tests
                 arrLinks[nLink] = Manager.GetLinkHandle(nLink, nInstrumentId, p_eType);
             }
             return arrLinks;
+        }
+
+        /// <summary>A started single-link module whose active link is open on the driver stand-in; the link carries no pages.</summary>
+        internal static PhoenixExerciserModule OpenModule()
+        {
+            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
+            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
+            objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = nLinkHandle, ExerciserModels = new List<PhoenixExerciserModelBase>() };
+            return objModule;
         }
 
         internal static string TempFile(string p_strExtension)

@@ -19,18 +19,6 @@ namespace Phoenix.Tests
     /// </summary>
     public class ExerciserModelTests
     {
-        private static PhoenixExerciserModule OpenModule()
-        {
-            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
-            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
-            objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0)
-            {
-                LinkHandle = nLinkHandle,
-                ExerciserModels = new List<PhoenixExerciserModelBase>()
-            };
-            return objModule;
-        }
-
         [Fact]
         public void LinkSettingsAreSavedAppliedAndReadBackFromTheHardware()
         {

@@ -14,14 +14,6 @@ namespace Phoenix.Tests
     /// </summary>
     public class IQDataTests
     {
-        private static PhoenixExerciserModule OpenModule()
-        {
-            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
-            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
-            objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = nLinkHandle, ExerciserModels = new System.Collections.Generic.List<PhoenixExerciserModelBase>() };
-            return objModule;
-        }
-
         [Fact]
         public void AddedIQFileCountsItsPayloads()
         {

@@ -17,9 +17,8 @@ namespace Phoenix.Tests
         [Fact]
         public void IQPayloadsAndRxControlFramesAreExportedFromTheCapture()
         {
-            int nLinkHandle = Open(eModuleType.SingleLink, 1)[0];
-            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.SingleLink, "1", "2", "MY54001000", "Online", 1, 1);
-            objModule.ActiveModuleLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = nLinkHandle, ExerciserModels = new List<PhoenixExerciserModelBase>() };
+            PhoenixExerciserModule objModule = OpenModule();
+            int nLinkHandle = objModule.ActiveModuleLink.LinkHandle;
             string strIQFile = WriteIQFile(40);
             int nStart, nEnd, nNet;
             Manager.ProgramIQDataFile(nLinkHandle, 0, new Dictionary<string, string>
