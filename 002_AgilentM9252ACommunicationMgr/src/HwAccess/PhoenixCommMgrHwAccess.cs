@@ -271,15 +271,7 @@ namespace Agilent.M9252A.CommunicationMgr.HwAccess
             Array arrPacket = HexToBytes(p_dictSIPacketFormat[PhoenixCommonSupport.STR_SI_PACKETFORMAT_PACKET]);
             int nFrameNumber;
             m_objExerciser.AddSIFrame(p_nLinkHandle, arrPacket.Length, ref arrPacket, out nFrameNumber);
-            foreach (KeyValuePair<string, string> kvConfig in p_dictSIPacketFormat)
-            {
-                EDIGRFConfigSIParams eParam;
-                uint unValue;
-                if (Enum.TryParse(kvConfig.Key, out eParam) && uint.TryParse(kvConfig.Value, out unValue))
-                {
-                    m_objExerciser.SetSIConfigVector(p_nLinkHandle, nFrameNumber, eParam, unValue);
-                }
-            }
+            SetConfigVector<EDIGRFConfigSIParams>(p_dictSIPacketFormat, (eParam, unValue) => m_objExerciser.SetSIConfigVector(p_nLinkHandle, nFrameNumber, eParam, unValue));
             m_objExerciser.SetSIConfig(p_nLinkHandle, nFrameNumber);
         }
 
@@ -319,15 +311,7 @@ namespace Agilent.M9252A.CommunicationMgr.HwAccess
             {
                 m_objExerciser.AddWaitFrame(p_nLinkHandle, Convert.ToInt32(p_dictPacketConfig[PhoenixCommonSupport.STR_SI_CONFIGURATION_TIMEGAP]), out nFrameNumber);
             }
-            foreach (KeyValuePair<string, string> kvConfig in p_dictPacketConfig)
-            {
-                EDIGRFConfigParams eParam;
-                uint unValue;
-                if (Enum.TryParse(kvConfig.Key, out eParam) && uint.TryParse(kvConfig.Value, out unValue))
-                {
-                    m_objExerciser.SetFrameConfigVector(p_nLinkHandle, nFrameNumber, eParam, unValue);
-                }
-            }
+            SetConfigVector<EDIGRFConfigParams>(p_dictPacketConfig, (eParam, unValue) => m_objExerciser.SetFrameConfigVector(p_nLinkHandle, nFrameNumber, eParam, unValue));
             m_objExerciser.SetFrameConfig(p_nLinkHandle, nFrameNumber);
         }
 
@@ -672,6 +656,22 @@ namespace Agilent.M9252A.CommunicationMgr.HwAccess
         #endregion
 
         #region "Private Methods"
+
+        /// <summary>
+        /// Passes each configuration entry whose key names a driver parameter and whose value is a number to the driver
+        /// </summary>
+        private static void SetConfigVector<T>(Dictionary<string, string> p_dictConfig, Action<T, uint> p_actSet) where T : struct
+        {
+            foreach (KeyValuePair<string, string> kvConfig in p_dictConfig)
+            {
+                T eParam;
+                uint unValue;
+                if (Enum.TryParse(kvConfig.Key, out eParam) && uint.TryParse(kvConfig.Value, out unValue))
+                {
+                    p_actSet(eParam, unValue);
+                }
+            }
+        }
 
         private static T ToDriverEnum<T>(string p_strName) where T : struct
         {
