@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Phoenix.Stubs.ExerciserDriver;
 using PhoenixExerciserAnalyserSetup.Base;
 using PhoenixExerciserAnalyserSetup.ExerciserGUI;
 using Xunit;
@@ -15,24 +17,48 @@ namespace Phoenix.Tests
     /// </summary>
     public class ExerciserScreenTests
     {
-        private static PhoenixExerciserCollectionSetupModel StartExerciser()
+        /// <summary>Starts p_nModules bi-link modules of one name, as Start Exerciser lists them; the first is active.</summary>
+        private static PhoenixExerciserCollectionSetupModel StartExerciser(int p_nModules = 1)
         {
-            int[] arrHandles = Open(eModuleType.BiLink, 2);
-            PhoenixExerciserModule objModule = new PhoenixExerciserModule("M9252A", eModuleType.BiLink, "1", "2", "MY54001000", "Online", 2, 1);
-            for (int nLink = 0; nLink < 2; nLink++)
-            {
-                PhoenixExerciserModuleLinks objLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = arrHandles[nLink], Name = "Link " + nLink };
-                objLink.ExerciserModels = new List<PhoenixExerciserModelBase>();
-                objModule.ModuleLinks.Add(objLink);
-                objModule.ModuleLinksName.Add(objLink.Name);
-            }
-            // A link built here has no parent module (its pages need WPF), so the first link is made active directly.
-            objModule.ActiveModuleLink = objModule.ModuleLinks[0];
+            Environment.SetEnvironmentVariable(ExerciserDriverStandIn.STR_MODULES_SETTING, p_nModules.ToString());
+            Open(eModuleType.BiLink, 0);
+            Environment.SetEnvironmentVariable(ExerciserDriverStandIn.STR_MODULES_SETTING, null);
             PhoenixExerciserCollectionSetupModel objCollection = new PhoenixExerciserCollectionSetupModel();
-            objCollection.ExercisersAvailable.Add(objModule);
-            objCollection.NameExerciserAvailable.Add(objModule.ModuleName);
-            objCollection.ActiveExerciserModuleName = objModule.ModuleName;
+            for (int nModule = 0; nModule < p_nModules; nModule++)
+            {
+                int nInstrumentId, nBus, nSlot;
+                string strName, strSerial;
+                Manager.InitModule(nModule, eModuleType.BiLink, out nInstrumentId, out strName, out strSerial, out nBus, out nSlot);
+                PhoenixExerciserModule objModule = new PhoenixExerciserModule(strName, eModuleType.BiLink, "1", nSlot.ToString(), strSerial, "Online", 2, nInstrumentId);
+                for (int nLink = 0; nLink < 2; nLink++)
+                {
+                    int nLinkHandle = Manager.GetLinkHandle(nLink, nInstrumentId, eModuleType.BiLink);
+                    PhoenixExerciserModuleLinks objLink = new PhoenixExerciserModuleLinks(0) { LinkHandle = nLinkHandle, Name = "Link " + nLink };
+                    objLink.ExerciserModels = new List<PhoenixExerciserModelBase>();
+                    objModule.ModuleLinks.Add(objLink);
+                    objModule.ModuleLinksName.Add(objLink.Name);
+                }
+                // A link built here has no parent module (its pages need WPF), so the first link is made active directly.
+                objModule.ActiveModuleLink = objModule.ModuleLinks[0];
+                objCollection.ExercisersAvailable.Add(objModule);
+                objCollection.NameExerciserAvailable.Add(objModule.ModuleName);
+            }
+            objCollection.ActiveExerciserModuleName = objCollection.NameExerciserAvailable[0];
             return objCollection;
+        }
+
+        [Fact]
+        public void ChoosingTheSecondExerciserOfOneNameRunsItsLink()
+        {
+            PhoenixExerciserCollectionSetupModel objCollection = StartExerciser(2);
+
+            objCollection.ActiveExerciser = objCollection.ExercisersAvailable[1];
+            objCollection.CmdRun.Execute("StartTx");
+
+            int nFirst, nSecond;
+            Manager.GetStatus(objCollection.ExercisersAvailable[0].ModuleLinks[0].LinkHandle, eOperationStatus.STAT_TX_RUNNING_STATE, out nFirst);
+            Manager.GetStatus(objCollection.ExercisersAvailable[1].ModuleLinks[0].LinkHandle, eOperationStatus.STAT_TX_RUNNING_STATE, out nSecond);
+            Assert.Equal(new[] { 0, 1 }, new[] { nFirst, nSecond });
         }
 
         [Fact]

@@ -38,6 +38,7 @@ namespace PhoenixExerciserAnalyserSetup.ExerciserGUI
         private string m_strRxStatus = PhoenixCommonSupport.STR_STATUS_STOPPED;
         private string m_strSIStatus = PhoenixCommonSupport.STR_STATUS_STOPPED;
         private string m_strGpioStatus = PhoenixCommonSupport.STR_STATUS_STOPPED;
+        private string m_strActivePageName;
         private ICommand m_cmdShowPage;
         private ICommand m_cmdRun;
         private ICommand m_cmdHelp;
@@ -134,25 +135,30 @@ namespace PhoenixExerciserAnalyserSetup.ExerciserGUI
                 m_strActiveExerciserModuleName = value;
                 OnPropertyChanged("ActiveExerciserModuleName");
                 ActiveExerciser = ExercisersAvailable.FirstOrDefault(m => m.ModuleName == value);
-                if (ActiveExerciser != null && ActiveExerciser.ActiveModuleLink == null && ActiveExerciser.ModuleLinksName.Count > 0)
-                {
-                    ActiveLinkName = ActiveExerciser.ModuleLinksName[0];
-                }
             }
         }
 
         /// <summary>
-        /// The active exerciser
+        /// The active exerciser, as selected in the exerciser list; an exerciser without an active link gets its first
+        /// link, and the page last shown is shown for its active link
         /// </summary>
         public PhoenixExerciserModule ActiveExerciser
         {
             get { return m_objActiveExerciser; }
-            private set
+            set
             {
                 m_objActiveExerciser = value;
                 ActiveExerciserModule = value;
                 OnPropertyChanged("ActiveExerciser");
-                OnPropertyChanged("ActiveLinkName");
+                if (ActiveExerciser != null && ActiveExerciser.ActiveModuleLink == null && ActiveExerciser.ModuleLinksName.Count > 0)
+                {
+                    ActiveLinkName = ActiveExerciser.ModuleLinksName[0];
+                }
+                else
+                {
+                    OnPropertyChanged("ActiveLinkName");
+                    ShowActivePage();
+                }
             }
         }
 
@@ -254,6 +260,7 @@ namespace PhoenixExerciserAnalyserSetup.ExerciserGUI
                 ActiveExerciser.ActiveLinkName = value;
                 ActiveExerciser.GetActiveExerciserModuleLink(ActiveExerciser);
                 OnPropertyChanged("ActiveLinkName");
+                ShowActivePage();
             }
         }
 
@@ -297,6 +304,7 @@ namespace PhoenixExerciserAnalyserSetup.ExerciserGUI
 
         private void ShowPage(string p_strPageName)
         {
+            m_strActivePageName = p_strPageName;
             PhoenixExerciserModuleLinks objLink = ActiveExerciser.ActiveModuleLink;
             int nPage = Array.IndexOf(PAGE_NAMES, p_strPageName);
             if (nPage == 2 || nPage == 3)
@@ -306,6 +314,17 @@ namespace PhoenixExerciserAnalyserSetup.ExerciserGUI
             else
             {
                 ActiveModel = objLink.ExerciserModels[nPage > 3 ? nPage - 1 : nPage].GetRepresentationGui();
+            }
+        }
+
+        /// <summary>
+        /// After a switch of exerciser or link, shows the page last chosen for the newly active link
+        /// </summary>
+        private void ShowActivePage()
+        {
+            if (m_strActivePageName != null && ActiveExerciser != null && ActiveExerciser.ActiveModuleLink != null)
+            {
+                ShowPage(m_strActivePageName);
             }
         }
 
