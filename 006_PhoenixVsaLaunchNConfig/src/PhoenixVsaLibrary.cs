@@ -1308,7 +1308,7 @@ namespace PhoenixVsaLaunchNConfig
             System.Reflection.Module[] mret = thisExe.GetModules();
             Module mdl = mret[0];
 
-            Int32 instptr = Marshal.GetHINSTANCE(mdl).ToInt32();
+            Int64 instptr = Marshal.GetHINSTANCE(mdl).ToInt64();
 
             String arg = LicKey(LicUserInput);
             String key = string.Format(@"UserInput={0},{1},{2}", phdl, 0, arg);

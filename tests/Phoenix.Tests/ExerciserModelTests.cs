@@ -64,6 +64,10 @@ namespace Phoenix.Tests
         {
             PhoenixExerciserModule objModule = OpenModule();
             PhoenixMainMemoryFrameConfigSetupModel objFrames = TwoInstructions(objModule);
+            // The frame editor's Apply stores a packet of zeros and the time gap in a wait frame.
+            PhoenixControlFrameVector objWait = objFrames.LstControlInstructions[0].LstCntrlInstructionControlVectors[1];
+            objWait.CntrlPacket.Packet = "000000";
+            objWait.CntrlPacketConfiguration.TimeGap = 40;
 
             objFrames.AddControlFrames();
             objFrames.StartTraffic();
@@ -82,12 +86,19 @@ namespace Phoenix.Tests
             objFrames.SelectedCntrlFrameVector = objFrames.lstInstructionSpecificControlFrameVectorsUI[0];
             objFrames.CmdControlPacket.Execute("Delete");
             Assert.Equal("1", Assert.Single(objFrames.lstInstructionSpecificControlFrameVectorsUI).CntrlPacket.CntrlFrameSerialNumber);
+            ConfiguredFrames objPing = objFrames.LstControlInstructions[1].LstCntrlInstructionControlVectors[0].CntrlPacket;
+            objPing.ArgumentsCollection = new Dictionary<string, string> { { "Low", "01" }, { "High", "02" } };
+            objPing.Argument = "02";
 
             XElement xeSaved = new XElement("Link", objFrames.Serialize(true));
             PhoenixMainMemoryFrameConfigSetupModel objLoaded = new PhoenixMainMemoryFrameConfigSetupModel(objModule);
             objLoaded.ReInitializeModel(xeSaved);
+            objLoaded.StartTraffic();
 
             Assert.Equal(xeSaved.Elements().Single().ToString(), objLoaded.Serialize(true).ToString());
+            int nTxFrames;
+            Manager.GetCapturedFrameCount(objModule.ActiveModuleLink.LinkHandle, "tx", out nTxFrames);
+            Assert.Equal(1, nTxFrames);
             objLoaded.CmdControlInstruction.Execute("Delete");
             Assert.Equal("Instruction 1", Assert.Single(objLoaded.LstControlInstructions).InstructionName);
         }

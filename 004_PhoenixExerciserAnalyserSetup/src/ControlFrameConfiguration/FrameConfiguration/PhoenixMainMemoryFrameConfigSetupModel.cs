@@ -267,6 +267,9 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
             return objRoot;
         }
 
+        /// <summary>
+        /// Reloads the instructions and their packets, and writes them to the hardware as Apply does
+        /// </summary>
         public override void ReInitializeModel(XElement p_xe)
         {
             XElement objRoot = p_xe.Element("FrameConfigurationModel");
@@ -291,9 +294,9 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
                         (string)objFrameNode.Attribute("Identifier"), (string)objFrameNode.Attribute("LogicalChannelID"),
                         (string)objFrameNode.Attribute("LogicalChannelIdValue"), (string)objFrameNode.Attribute("Nesting"),
                         (string)objFrameNode.Attribute("Packet"));
+                    objPacket.ArgumentsCollection = objFrameNode.Elements("Argument").ToDictionary(a => (string)a.Attribute("Name"), a => (string)a.Attribute("Value"));
                     objPacket.Argument = (string)objFrameNode.Attribute("Argument");
                     objPacket.ControlInfo = (int)objFrameNode.Attribute("ControlInfo");
-                    objPacket.ArgumentsCollection = objFrameNode.Elements("Argument").ToDictionary(a => (string)a.Attribute("Name"), a => (string)a.Attribute("Value"));
                     objPacket.CntrlFrameSerialNumber = (objInstruction.LstCntrlInstructionControlVectors.Count + 1).ToString();
                     PhoenixControlFrameConfiguration objConfig = new PhoenixControlFrameConfiguration(objPacket.Title);
                     objConfig.ControlInfo = (int)objFrameNode.Attribute("ControlInfo");
@@ -306,6 +309,10 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
                 m_lstControlInstructions.Add(objInstruction);
             }
             SelectedInstruction = m_lstControlInstructions.FirstOrDefault();
+            if (m_lstControlInstructions.Count > 0)
+            {
+                AddControlFrames();
+            }
         }
 
         #endregion
@@ -428,7 +435,8 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
         }
 
         /// <summary>
-        /// The packet format and packet configuration of a control packet, keyed as the communication manager takes them
+        /// The packet format and packet configuration of a control packet, keyed as the communication manager takes them;
+        /// a wait frame goes without a packet (the editor stores one for it), so that it is added as a wait frame
         /// </summary>
         private static void GetPacketDictionaries(PhoenixControlFrameVector p_objVector, out Dictionary<string, string> p_dictPacketFormat,
                                                   out Dictionary<string, string> p_dictPacketConfig)
@@ -446,7 +454,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
                 { PhoenixCommonSupport.STR_SI_PACKETFORMAT_PAYLOADSIZE, objPacket.PayloadSize.ToString() },
                 { PhoenixCommonSupport.STR_SI_PACKETFORMAT_TITLE, objPacket.Title },
                 { PhoenixCommonSupport.STR_SI_PACKETFORMAT_CONFIGTYPE, objPacket.PacketConfigType },
-                { PhoenixCommonSupport.STR_SI_PACKETFORMAT_PACKET, objPacket.Packet }
+                { PhoenixCommonSupport.STR_SI_PACKETFORMAT_PACKET, objPacket.Title == STR_WAIT_FRAME_TITLE ? string.Empty : objPacket.Packet }
             };
             p_dictPacketConfig = new Dictionary<string, string>
             {

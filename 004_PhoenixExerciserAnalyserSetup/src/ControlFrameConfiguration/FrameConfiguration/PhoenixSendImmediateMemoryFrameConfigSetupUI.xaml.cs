@@ -17,6 +17,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
         public void UpdateDisplay(PhoenixSendImmediateMemoryFrameConfigSetupModel p_objPhoenixSendImmediateMemoryFrameConfigSetupModel)
         {
             this.DataContext = p_objPhoenixSendImmediateMemoryFrameConfigSetupModel;
+            this.siFrameListBox.ItemsSource = p_objPhoenixSendImmediateMemoryFrameConfigSetupModel.lstSendImmediateVectors;
         }
 
         private void siFrameListBox_Drop(object sender, DragEventArgs e)

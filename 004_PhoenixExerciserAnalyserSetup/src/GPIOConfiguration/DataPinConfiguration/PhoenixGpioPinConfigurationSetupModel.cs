@@ -378,20 +378,28 @@ namespace PhoenixExerciserAnalyserSetup.GPIOConfiguration.DataPinConfiguration
                         lstGPIODataVectors.Add(objLstLocal[i]);
 
                     // The hardware keeps vectors by index: it is rewritten with the rows that remain.
-                    try
-                    {
-                        PhoenixCommunicationMgr phoenixCommunicationMgr = PhoenixCommunicationMgr.GetInstance();
-                        phoenixCommunicationMgr.ClearGPIOData(m_objExerciserModel.ActiveModuleLink.LinkHandle);
-                        foreach (PhoenixGPIODataVector objVector in lstGPIODataVectors)
-                        {
-                            phoenixCommunicationMgr.AddGPIOData(m_objExerciserModel.ActiveModuleLink.LinkHandle, objVector.Timer, objVector.BankAData, objVector.BankBData);
-                        }
-                    }
-                    catch (Exception e)
-                    {
-                        PhoenixCommonSupport.ShowError(e.Message);
-                    }
+                    WriteGPIODataVectors();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Rewrites the hardware's GPIO data memory with the vectors of the list, in order
+        /// </summary>
+        private void WriteGPIODataVectors()
+        {
+            try
+            {
+                PhoenixCommunicationMgr phoenixCommunicationMgr = PhoenixCommunicationMgr.GetInstance();
+                phoenixCommunicationMgr.ClearGPIOData(m_objExerciserModel.ActiveModuleLink.LinkHandle);
+                foreach (PhoenixGPIODataVector objVector in lstGPIODataVectors)
+                {
+                    phoenixCommunicationMgr.AddGPIOData(m_objExerciserModel.ActiveModuleLink.LinkHandle, objVector.Timer, objVector.BankAData, objVector.BankBData);
+                }
+            }
+            catch (Exception e)
+            {
+                PhoenixCommonSupport.ShowError(e.Message);
             }
         }
 
@@ -708,6 +716,7 @@ namespace PhoenixExerciserAnalyserSetup.GPIOConfiguration.DataPinConfiguration
                         }
                     }
                     this.ProgramGPIOData();
+                    WriteGPIODataVectors();
                 }
                 catch (Exception e)
                 {
