@@ -1,5 +1,5 @@
 /*
- * The C++ standard library, ATL, Win32 and driver types that the decompiled driver code names, declared with the
+ * The C++ standard library, ATL, Win32 and driver types that the driver code names, declared with the
  * fields its functions use. 008 is compiled, not called: nothing outside it uses these.
  */
 using System.Runtime.CompilerServices;

@@ -1,5 +1,5 @@
 /*
- * The C runtime, Win32, ATL and C++ standard library helpers that the decompiled driver code calls, doing their
+ * The C runtime, Win32, ATL and C++ standard library helpers that the driver code calls, doing their
  * work in managed form, and the destructors of its managers. 008 is compiled, not called.
  */
 using System;
@@ -262,14 +262,14 @@ namespace JalnoLor
 {
     unsafe partial class Module1
     {
-        /// <summary>The build date of this assembly as YYMM.</summary>
+        /// <summary>The build date of this assembly as YYMM; without a build stamp, the latest date, which no expiry date passes.</summary>
         internal static ushort GetBuildDate()
         {
             foreach (System.Reflection.AssemblyMetadataAttribute objAttribute in typeof(Module1).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false))
             {
                 if (objAttribute.Key == "BuildDate") return ushort.Parse(objAttribute.Value);
             }
-            return 0;
+            return ushort.MaxValue;
         }
 
         internal static sbyte* strstr(sbyte* s, sbyte* find) { return global::Module1.strstr(s, find); }

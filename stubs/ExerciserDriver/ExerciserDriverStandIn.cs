@@ -412,14 +412,7 @@ namespace Phoenix.Stubs.ExerciserDriver
 
         public void GetTriggerOutPattern(int portHandle, EDIGRFPatternMatchDirection pattMatchDir, EDIGRFTrigPatternIndex pattIndex, out uint pattern, out uint mask, out int bEnable)
         {
-            uint[] arrPattern;
-            if (!GetPort(portHandle).m_dictTriggerPatterns.TryGetValue(pattMatchDir, out arrPattern))
-            {
-                arrPattern = new uint[3];
-            }
-            pattern = arrPattern[0];
-            mask = arrPattern[1];
-            bEnable = (int)arrPattern[2];
+            throw new NotSupportedException();
         }
 
         public void SetTriggerInAction(int portHandle, int actionmap)
@@ -429,7 +422,7 @@ namespace Phoenix.Stubs.ExerciserDriver
 
         public void GetTriggerInAction(int portHandle, out int actionmap)
         {
-            actionmap = GetPort(portHandle).m_nTriggerInAction;
+            throw new NotSupportedException();
         }
 
         public void SetManualTrigger(int portHandle, EDIGRFTriggerType typemap)
@@ -517,9 +510,7 @@ namespace Phoenix.Stubs.ExerciserDriver
 
         public void GetRxControlFrame(int portHandle, int frameNumber, int frameCount, out int netFrameCount, out int sizeOfBuf, out Array frameBuffer)
         {
-            byte[] arrBuffer = Join(GetPort(portHandle).m_lstCapturedRx, frameNumber, frameCount, out netFrameCount);
-            sizeOfBuf = arrBuffer.Length;
-            frameBuffer = arrBuffer;
+            throw new NotSupportedException();
         }
 
         public void SetRxControlFrameFilter(int portHandle, EDIGRFDropPacketType type)
@@ -582,11 +573,6 @@ namespace Phoenix.Stubs.ExerciserDriver
 
         public void GetModuleStatus(int portHandle, EDIGRFModuleStatusType eModuleStatusType, out int value)
         {
-            Module objModule;
-            if (!m_dictModules.TryGetValue(portHandle, out objModule))
-            {
-                objModule = GetPort(portHandle).m_objModule;
-            }
             switch (eModuleStatusType)
             {
                 case EDIGRFModuleStatusType.MODULE_STATUS_TEMPERATURE_V6: value = 4250; break;
@@ -710,7 +696,7 @@ namespace Phoenix.Stubs.ExerciserDriver
 
         public void SetIQUploadSettings(int portHandle, int sectionsize, int link)
         {
-            GetPort(portHandle);
+            throw new NotSupportedException();
         }
 
         public void EmulatorDataGenerator(int portHandle, int Depth, int init, int dlcs, int valids, int links, int strobes)

@@ -163,11 +163,9 @@ namespace Agilent.SA.Vsa
     {
         public InstrumentId(InstrumentType p_eType, string p_strName)
         {
-            Type = p_eType;
             Name = p_strName;
         }
 
-        public InstrumentType Type { get; private set; }
         public string Name { get; private set; }
     }
 
@@ -180,7 +178,6 @@ namespace Agilent.SA.Vsa
     {
         public HardwareConfiguration SelectedAnalyzer { get; set; }
         public Type MeasurementExtension { get; private set; }
-        public int RestartCount { get; private set; }
 
         public void SetMeasurementExtension(Type p_typExtension)
         {
@@ -189,7 +186,6 @@ namespace Agilent.SA.Vsa
 
         public void Restart()
         {
-            RestartCount++;
         }
     }
 
@@ -206,13 +202,9 @@ namespace Agilent.SA.Vsa
     public class UserInputSetup
     {
         public bool IsEnableChanges { get; set; }
-        public double CenterFrequency { get; private set; }
-        public double SampleRate { get; private set; }
 
         public void SetFrequencyParameters(bool p_bIsZoom, double p_dCenterFrequency, double p_dSampleRate)
         {
-            CenterFrequency = p_dCenterFrequency;
-            SampleRate = p_dSampleRate;
         }
 
         public void ApplyChanges()
@@ -262,16 +254,13 @@ namespace Agilent.SA.Vsa
     public class UserInputChannel
     {
         public long RequiredSamples { get { return 0; } }
-        public List<float> SentData { get; } = new List<float>();
 
         public void ClearData()
         {
-            SentData.Clear();
         }
 
         public void SendData(float[] p_arrInterleavedIQ)
         {
-            SentData.AddRange(p_arrInterleavedIQ);
         }
     }
 

@@ -250,14 +250,14 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
                         objPhoenixExerciserModuleInformation.IsMultipleModulesTypeAvailable = Visibility.Hidden;
                         objPhoenixExerciserModuleInformation.IsSingleModulesTypeAvailable = Visibility.Visible;
                         // Setting SelectedModuleType also recomputes LinkNumber, and
-                        // PhoenixSingleExc gives 1.
+                        // SingleLink gives 1.
                         objPhoenixExerciserModuleInformation.SelectedModuleType = PhoenixCommonModule.PhoenixCommonSupport.eModuleType.SingleLink;
                     }
                     if (objPhoenixExerciserModuleInformation.Type == PhoenixCommonSupport.eModuleTypeSupportFrmHw.FourRx_TwoTx.ToString())
                     {
                         objPhoenixExerciserModuleInformation.IsMultipleModulesTypeAvailable = Visibility.Hidden;
                         objPhoenixExerciserModuleInformation.IsSingleModulesTypeAvailable = Visibility.Visible;
-                        // PhoenixSingleVsa gives LinkNumber 2 through the same setter.
+                        // BiLink gives LinkNumber 2 through the same setter.
                         objPhoenixExerciserModuleInformation.SelectedModuleType = PhoenixCommonModule.PhoenixCommonSupport.eModuleType.BiLink;
                     }
                     // Every new record starts unticked, which matches the one-way check-box

@@ -25,7 +25,7 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
         public int InstrumentId { get; set; }
         public int ModuleId { get; set; }
         /// <summary>
-        /// Starts at 1, which matches the default selected type, PhoenixSingleVsa_MultipleExc.
+        /// Starts at 1, which matches the default selected type, SingleLinkIQCaptureMode.
         /// </summary>
         private int m_nLinkNumber = 1;
         private PhoenixCommonSupport.eModuleType m_eModuleType = PhoenixCommonSupport.eModuleType.BiLink;
@@ -98,8 +98,8 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
 
         private void UpdateLinkNumbers()
         {
-            // Only PhoenixSingleVsa uses two links. Every other type, such as PhoenixSingleExc or
-            // PhoenixSingleVsa_MultipleExc, gets 1.
+            // Only BiLink uses two links. Every other type, such as SingleLink or
+            // SingleLinkIQCaptureMode, gets 1.
             if (this.SelectedModuleType == PhoenixCommonSupport.eModuleType.BiLink)
                 this.LinkNumber = 2;
             else

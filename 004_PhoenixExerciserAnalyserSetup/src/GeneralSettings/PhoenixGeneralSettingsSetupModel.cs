@@ -272,7 +272,7 @@ namespace PhoenixExerciserAnalyserSetup.GeneralSettings
         }
 
         /// <summary>
-        /// Bound to IsSelected of the Capture tab. For an ANALYZER module the getter forces the
+        /// Bound to IsSelected of the Capture tab. For a SingleLinkCaptureMode module the getter forces the
         /// field to true, so the tab is selected, and a false set later is overwritten on the next
         /// read. Other module types return the last value set, which is false by default.
         /// </summary>
