@@ -764,7 +764,7 @@ namespace PhoenixCommonModule
         {
             bool bRetVal = false;
             int nDebugEnabled = 0;
-            RegistryKey keyHive = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432\Agilent\M9252A", false);
+            RegistryKey keyHive = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Agilent\M9252A", false);
             if (keyHive == null)
             {
                 keyHive = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Agilent\M9252A", false);
@@ -988,6 +988,42 @@ namespace PhoenixCommonModule
                         }
                         break;
                     }
+                case eIQAirFormatFamily.GSM_EDGE:
+                    {
+                        if (eDirection == eAirFormatDirection.DIRECTION_TX)
+                        {
+                            eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_GSM_TX;
+                        }
+                        else
+                        {
+                            eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_GSM_RX;
+                        }
+                        break;
+                    }
+                case eIQAirFormatFamily.GSM_EDGE_HUGE:
+                    {
+                        if (eDirection == eAirFormatDirection.DIRECTION_TX)
+                        {
+                            eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_GSM_TX_HUGE;
+                        }
+                        else
+                        {
+                            eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_GSM_RX;
+                        }
+                        break;
+                    }
+                case eIQAirFormatFamily.CUSTOM:
+                    {
+                        if (eDirection == eAirFormatDirection.DIRECTION_TX)
+                        {
+                            eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_CUSTOM_TX;
+                        }
+                        else
+                        {
+                            eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_CUSTOM_RX;
+                        }
+                        break;
+                    }
             }
 
             return eDriverWaveformType;
@@ -1041,6 +1077,11 @@ namespace PhoenixCommonModule
                 case eSampleFrequency.KT_DIGRF_WFM_FREQ_SCDMA_TX:
                     {
                         eDriverSampleFreq = EDIGRFSampleFrequency.KT_DIGRF_WFM_FREQ_SCDMA_TX;
+                        break;
+                    }
+                case eSampleFrequency.KT_DIGRF_WFM_FREQ_SCDMA_RX:
+                    {
+                        eDriverSampleFreq = EDIGRFSampleFrequency.KT_DIGRF_WFM_FREQ_SCDMA_RX;
                         break;
                     }
             }
