@@ -41,7 +41,7 @@ namespace PhoenixCommonModule
         /// <summary>
         /// Read-only state given to pin boxes at creation; only ReadonlyPropertyChanged updates it.
         /// </summary>
-        private bool bReadOnly = false;
+        private bool bReadOnly = true;
 
         /// <summary>
         /// Text for every pin box created afterwards; boxes already shown keep their own text.
@@ -134,9 +134,9 @@ namespace PhoenixCommonModule
             String prefix = "P";
             if (Counter != 0)
             {
-                // Removes from the highest index down so lower indices stay valid; the number
-                // removed is the current PinNumber.
-                for (int i = PinNumber -1 ; i >= 0; i--)
+                // Removes from the highest index down so lower indices stay valid; every pair
+                // already shown is removed.
+                for (int i = bankNamePinsStackPanel.Children.Count - 1; i >= 0; i--)
                 {
                     bankNamePinsStackPanel.Children.RemoveAt(i);
                     bankNamePinsNameStackPanel.Children.RemoveAt(i);
@@ -217,7 +217,7 @@ namespace PhoenixCommonModule
             txt.IsReadOnly = this.bReadOnly;
             txtName.IsReadOnly = true;
             txt.Text = this.Value.ToString();
-            txtName.Text = prefix + PinNumber.ToString();
+            txtName.Text = prefix + (this.PinNumber - 1 - PinNumber).ToString();
             txtName.Background = (Brush)Brushes.CadetBlue;
 
             this.bankNamePinsStackPanel.Children.Insert(PinNumber, (UIElement)txt);

@@ -518,14 +518,14 @@ namespace PhoenixExerciserAnalyserSetup.Statistics
             {
                 intResult = (intPinSetA & (1 << intPinCnt)) >> intPinCnt;
                 m_objStatsSetup.pintSetA.Value = intResult;
-                m_objStatsSetup.pintSetA.UpdateDisplayPin(intPinCnt);
+                m_objStatsSetup.pintSetA.UpdateDisplayPin(m_objStatsSetup.pintSetA.PinNumber - 1 - intPinCnt);
             }
 
             for (intPinCnt = 0; intPinCnt < m_objStatsSetup.pintSetB.PinNumber; intPinCnt++)
             {
                 intResult = (intPinSetB & (1 << intPinCnt)) >> intPinCnt;
                 m_objStatsSetup.pintSetB.Value = intResult;
-                m_objStatsSetup.pintSetB.UpdateDisplayPin(intPinCnt);
+                m_objStatsSetup.pintSetB.UpdateDisplayPin(m_objStatsSetup.pintSetB.PinNumber - 1 - intPinCnt);
             }
         }
         bool CanGPIOSnapshot()
