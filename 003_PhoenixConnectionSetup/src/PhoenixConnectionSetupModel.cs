@@ -57,6 +57,8 @@ namespace Phoenix.ConnectionSetup
             // earlier selection remains.
             if (ConnectionType == eConnectionType.NewSession)
             {
+                LstAvailableModules.Clear();
+                LstSelectedModules.Clear();
                 GetAvailableModules();
             }
             else
