@@ -45,7 +45,8 @@ namespace Phoenix.ConnectionSetup
             objItemLogFileModel.IsSelected = ((CheckBox)sender).IsChecked == true ? true : false;
             if (objItemLogFileModel.IsSelected)
             {
-                objExcerciseSetupModel.LstSelectedModules.Add(objItemLogFileModel);
+                if (!objExcerciseSetupModel.LstSelectedModules.Contains(objItemLogFileModel))
+                    objExcerciseSetupModel.LstSelectedModules.Add(objItemLogFileModel);
             }
             else
             {
