@@ -405,7 +405,7 @@ namespace PhoenixExerciserAnalyserSetup.Base
             set
             {
                 m_bIsActiveLink = value;
-                m_objParent.IsActive = value;
+                m_objParent.IsActive = value || m_objParent.ModuleLinks.Any(l => l.IsActiveLink);
                 OnPropertyChanged("IsActiveLink");
             }
         }
