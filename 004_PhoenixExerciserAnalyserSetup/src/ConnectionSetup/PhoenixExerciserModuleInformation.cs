@@ -1,7 +1,7 @@
 /*
  * Describes one detected hardware module as a row in the connection screen's lists. Most fields
- * are plain text copied from the instrument query. The selected module type, ModuleType and the
- * two visibilities raise change events so that template cells update. Choosing a selected module
+ * are plain text copied from the instrument query. The selected module type, the link number,
+ * ModuleType and the two visibilities raise change events so that template cells update. Choosing a selected module
  * type also sets the link number that the selected-modules list shows.
  */
 using System;
@@ -14,7 +14,7 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
 {
     public class PhoenixExerciserModuleInformation:INotifyPropertyChanged
     {
-        public int LinkNumber { get { return m_nLinkNumber; } set { m_nLinkNumber = value; } }
+        public int LinkNumber { get { return m_nLinkNumber; } set { m_nLinkNumber = value; OnPropertyChanged("LinkNumber"); } }
         public string ModuleName { get; set; }
         public string Type { get; set; }
         public string SerialNumber { get; set; }
