@@ -58,7 +58,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
                 Vector vector = nStartPoint - point;
                 TreeView treeView = sender as TreeView;
                 DependencyObject dependencyObject = e.OriginalSource as DependencyObject;
-                if (treeView.SelectedItem != null)
+                if (treeView.SelectedItem != null && (System.Math.Abs(vector.X) > SystemParameters.MinimumHorizontalDragDistance || System.Math.Abs(vector.Y) > SystemParameters.MinimumVerticalDragDistance))
                 {
                     DragDrop.DoDragDrop(dependencyObject, treeView.SelectedItem, DragDropEffects.Move);
                     TreeViewItem treeViewItem = treeView.ItemContainerGenerator.ContainerFromItem(treeView.SelectedItem) as TreeViewItem;
