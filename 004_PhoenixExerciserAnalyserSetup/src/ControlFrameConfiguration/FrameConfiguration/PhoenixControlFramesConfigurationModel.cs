@@ -127,7 +127,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
          Nesting = p_Obj.Nesting;
          PayloadSize = p_Obj.PayloadSize;
          PayloadType = p_Obj.PayloadType;
-         ArgumentsCollection = p_Obj.ArgumentsCollection;
+         ArgumentsCollection = p_Obj.ArgumentsCollection == null ? null : new Dictionary<string, string>(p_Obj.ArgumentsCollection);
          ControlInfo = p_Obj.ControlInfo;
          Packet = p_Obj.Packet;
       }
