@@ -357,6 +357,7 @@ namespace PhoenixExerciserAnalyserSetup.ControlFrameConfiguration.FrameConfigura
                     catch (Exception ex)
                     {
                         PhoenixCommonSupport.ShowError(ex.Message);
+                        break;
                     }
 
 
