@@ -99,6 +99,10 @@ namespace PhoenixExerciserAnalyserSetup.FrameUpload
                 {
                     IsExportFrameEnabled = true;
                 }
+                else
+                {
+                    IsExportFrameEnabled = false;
+                }
                 OnPropertyChanged("FrameExportFileName");
             }
         }
