@@ -697,10 +697,9 @@ namespace PhoenixExerciserAnalyserSetup.GPIOConfiguration.DataPinConfiguration
 
 
                     IEnumerable<XElement> gpioDataElements = (xmlExerciserSettings.Element("ListOfGPIOData").Elements());
+                    lstGPIODataVectors.Clear();
                     if ((gpioDataElements != null) && (gpioDataElements.Count() > 0))
                     {
-                        lstGPIODataVectors.Clear();
-
                         PhoenixGPIODataVector objLoadVector;
                         foreach (var element in gpioDataElements)
                         {
