@@ -119,11 +119,13 @@ namespace PhoenixExerciserAnalyserSetup.GeneralSettings
                     IsTxCaptureDisable = Convert.ToBoolean(nValue);
 
                     nValue = 2;
-                    int.TryParse(getElement.Element("TxSkewTime").Value, out nValue);
+                    if (!int.TryParse(getElement.Element("TxSkewTime").Value, out nValue))
+                        nValue = 2;
                     TxSkewTime = nValue;
 
                     nValue = 2;
-                    int.TryParse(getElement.Element("RxSkewTime").Value, out nValue);
+                    if (!int.TryParse(getElement.Element("RxSkewTime").Value, out nValue))
+                        nValue = 2;
                     RxSkewTime = nValue;
                 }
                 catch (Exception ex)
