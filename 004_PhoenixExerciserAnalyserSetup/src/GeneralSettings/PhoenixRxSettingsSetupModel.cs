@@ -198,28 +198,28 @@ namespace PhoenixExerciserAnalyserSetup.GeneralSettings
                     int.TryParse(getElement.Element("IsNestedFrmDisabled").Value, out ntemp);
                     IsNestedFrmDisabled = Convert.ToBoolean(ntemp);
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC0Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC0Length").Value, out ntemp)) ntemp = 2;
                     DLC0Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC1Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC1Length").Value, out ntemp)) ntemp = 2;
                     DLC1Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC2Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC2Length").Value, out ntemp)) ntemp = 2;
                     DLC2Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC3Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC3Length").Value, out ntemp)) ntemp = 2;
                     DLC3Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC4Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC4Length").Value, out ntemp)) ntemp = 2;
                     DLC4Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC5Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC5Length").Value, out ntemp)) ntemp = 2;
                     DLC5Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC6Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC6Length").Value, out ntemp)) ntemp = 2;
                     DLC6Length = ntemp;
                     ntemp = 2;
-                    int.TryParse(getElement.Element("DLC7Length").Value, out ntemp);
+                    if (!int.TryParse(getElement.Element("DLC7Length").Value, out ntemp)) ntemp = 2;
                     DLC7Length = ntemp;
                 }
                 catch (Exception ex)
