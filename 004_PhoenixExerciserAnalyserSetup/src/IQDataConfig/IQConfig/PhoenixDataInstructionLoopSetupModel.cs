@@ -1,7 +1,7 @@
 /*
  * Holds the settings of one playback loop for a view to bind to: a header number and name, a
  * repeat count, a start time, a wait between passes, start and end values and the IQ file chosen
- * for the loop. Each setter stores into its backing field, and most then call OnPropertyChanged so
+ * for the loop. Each setter stores into its backing field, and then calls OnPropertyChanged so
  * that a bound view refreshes when code changes the value. The numbered constructor builds the
  * default name from the header number. The parameterless constructor leaves every field at its
  * initializer.
@@ -90,6 +90,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             set
             {
                 m_intLoopCount = value;
+                OnPropertyChanged("LoopCount");
             }
         }
 
