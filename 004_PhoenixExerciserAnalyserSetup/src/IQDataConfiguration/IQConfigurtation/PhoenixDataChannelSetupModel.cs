@@ -148,7 +148,14 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfiguration.IQConfigurtation
                 // Loop Through all The Children Models and Re Initialize Them...
                 foreach (PhoenixExerciserModelBase objChildModel in p_Model.ChildrenModels)
                 {
-                    objChildModel.ReInitializeModel(p_xe);
+                    try
+                    {
+                        objChildModel.ReInitializeModel(p_xe);
+                    }
+                    catch (Exception poChildException)
+                    {
+                        MessageBox.Show(poChildException.Message);
+                    }
                 }
             }
             catch (Exception poException)
