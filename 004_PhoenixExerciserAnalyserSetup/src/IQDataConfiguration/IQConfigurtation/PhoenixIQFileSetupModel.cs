@@ -197,7 +197,7 @@ using System.Windows.Input;
         /// </summary>
         private void DeleteLastIQFile()
         {
-            if (lstSelectedIQFiles.Count() > 1)
+            if (lstSelectedIQFiles.Count() > 0)
             {
                 lstSelectedIQFiles.RemoveAt(lstSelectedIQFiles.Count() - 1);
             }
@@ -433,7 +433,7 @@ using System.Windows.Input;
                             if (!File.Exists(objIQData.IQFilePath))
                             {
                                 MessageBox.Show("File does not Exists :" + objIQData.IQFilePath);
-                                return;
+                                continue;
                             }
                             objIQData.IQFileName = objElement.Attribute((XName)"IQFileName").Value;
                             objIQData.NumPackets = Convert.ToInt32(objElement.Attribute((XName)"PacketCount").Value);
