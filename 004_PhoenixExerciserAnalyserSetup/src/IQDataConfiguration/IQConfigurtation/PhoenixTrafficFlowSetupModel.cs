@@ -1265,6 +1265,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfiguration.IQConfigurtation
 
             foreach (PhoenixDataInstructionQueueSetupModel instruction in this.lstInstructionModels)
             {
+                strIQFileName = string.Empty;
                 if (instruction.SelectedFileInInstruction != null)
                 {
                     strIQFileName = instruction.SelectedFileInInstruction.IQFileName;
@@ -1350,7 +1351,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfiguration.IQConfigurtation
                         int nInstructionCount = -1;
                         if (this.m_lstInstructionModels != null)
                         {
-                            if (this.m_lstInstructionModels.Count > 2)
+                            if (this.m_lstInstructionModels.Count > 1)
                             {
                                 nInstructionCount = this.m_lstInstructionModels.IndexOf(this.SelectedIQInstruction);
 
@@ -1377,7 +1378,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfiguration.IQConfigurtation
                         int nInstructionCount = -1;
                         if (this.m_lstInstructionModels != null)
                         {
-                            if (this.m_lstInstructionModels.Count > 2)
+                            if (this.m_lstInstructionModels.Count > 1)
                             {
                                 nInstructionCount = this.m_lstInstructionModels.IndexOf(this.SelectedIQInstruction);
 
