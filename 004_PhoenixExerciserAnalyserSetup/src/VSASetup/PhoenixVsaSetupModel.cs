@@ -261,10 +261,7 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
             set
             {
                 m_strExportFileName = value;
-                if (ExportFileName.Length > 0)
-                {
-                    IsExportEnabled = true;
-                }
+                IsExportEnabled = ExportFileName.Length > 0;
                 OnPropertyChanged("ExportFileName");
             }
         }
@@ -279,10 +276,7 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
             set
             {
                 m_strContolFrameExportFileName = value;
-                if (ContolFrameExportFileName.Length > 0)
-                {
-                    IsExportFrameEnabled = true;
-                }
+                IsExportFrameEnabled = ContolFrameExportFileName.Length > 0;
                 OnPropertyChanged("ContolFrameExportFileName");
             }
         }
@@ -811,13 +805,13 @@ namespace PhoenixExerciserAnalyserSetup.VSASetup
             {
                 // Initiate Data Feed to VSA
                 PhoenixCommunicationMgr.GetInstance().InitiateDataFeedToVsa(m_nAssociatedExeciser.ActiveModuleLink.LinkHandle, (int)SelectedDLCNumber, VsaTrafficTemplateType.ToString(), Direction.ToString(), bIsPostLoad, VsaFileName, SelectedSampleFrequency.ToString(), SelectedCenterFrequency, nVsaStartPayloadNumInt, nVsaNumPayloadInt, m_nAssociatedExeciser.ActiveModuleLink.LinkID);
+                VsaStatus = "Data Push to VSA Completed.";
             }
             catch (Exception excep)
             {
+                VsaStatus = "Data Push to VSA Failed.";
                 PhoenixCommonSupport.ShowError(excep.Message);
             }
-
-            VsaStatus = "Data Push to VSA Completed.";
         }
 
         /// <summary>
