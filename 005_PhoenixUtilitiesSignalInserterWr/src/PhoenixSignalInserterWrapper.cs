@@ -150,6 +150,10 @@ namespace Phoenix.Utilities.SignalInserterWrapper
 
                                 strLine.TrimStart();
                                 string[] arrIQValue = strLine.Split('\t');
+                                if (arrIQValue.Length < 2)
+                                {
+                                    continue;
+                                }
                                 string strI = arrIQValue[0].Trim();
                                 string strQ = arrIQValue[1].Trim();
                                 i = int.Parse(strI);
