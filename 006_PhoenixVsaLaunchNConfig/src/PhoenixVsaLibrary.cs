@@ -61,6 +61,7 @@ namespace PhoenixVsaLaunchNConfig
         }
         private static PhoenixVsaLibrary[] m_objPhoenixVsaLibrary = new PhoenixVsaLibrary[2];
         private static int m_nLinkNumber = 0;
+        private int m_nOwnLinkNumber = 0;
 
         // Gets the only instance of the PhoenixVsaLibrary.
         public static PhoenixVsaLibrary GetInstance(int p_nLinkID)
@@ -68,6 +69,7 @@ namespace PhoenixVsaLaunchNConfig
             if (m_objPhoenixVsaLibrary[p_nLinkID] == null)
             {
                 m_objPhoenixVsaLibrary[p_nLinkID] = new PhoenixVsaLibrary();
+                m_objPhoenixVsaLibrary[p_nLinkID].m_nOwnLinkNumber = p_nLinkID;
             }
 
             m_nLinkNumber = p_nLinkID;
@@ -142,6 +144,8 @@ namespace PhoenixVsaLaunchNConfig
             var apps = ApplicationFactory.GetRunningInstances();
             if (apps.Length > 0)
                 m_nVSAInstance = 1; // Assuming single instance of VSA will be opned by tool.
+            else
+                m_nVSAInstance = 0;
 
             if (m_nVSAInstance > 0)
             {
@@ -183,7 +187,7 @@ namespace PhoenixVsaLaunchNConfig
 
                     m_objVsaApp = ApplicationFactory.Create(true, "", "", port);
                     m_objVsaApp.IsVisible = p_bIsVisible;
-                    m_objVsaApp.Title = "New Instance Phoenix Vsa Launcher for link" + m_nLinkNumber.ToString();
+                    m_objVsaApp.Title = "New Instance Phoenix Vsa Launcher for link" + m_nOwnLinkNumber.ToString();
                     retVal = true;
                     m_nVSAInstance++;
                 }
@@ -359,6 +363,7 @@ namespace PhoenixVsaLaunchNConfig
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
@@ -374,7 +379,7 @@ namespace PhoenixVsaLaunchNConfig
            
             StreamWriter m_hSaveRxData = new StreamWriter(System.Windows.Forms.Application.StartupPath + "\\" + p_strFileName, true);
 
-            for (int i = 0; i < dataToSend.Count(); i += 2)
+            for (int i = 0; i + 1 < dataToSend.Count(); i += 2)
             {
                 m_hSaveRxData.WriteLine(dataToSend[i] + "  " + dataToSend[i + 1]);
             }
@@ -419,7 +424,7 @@ namespace PhoenixVsaLaunchNConfig
             {
                 string outputPath = AppDomain.CurrentDomain.BaseDirectory;
                 string debugLogFile = "PhxFileVSALog.txt";
-                string IQFileName = Path.GetFileNameWithoutExtension(p_strFileName) + "_" + p_eWaveformType.ToString() + "_RxIQVSAData.txt";
+                string IQFileName = System.Windows.Forms.Application.StartupPath + "\\" + Path.GetFileNameWithoutExtension(p_strFileName) + "_" + p_eWaveformType.ToString() + "_RxIQVSAData.txt";
 
                 if (File.Exists(IQFileName))
                 {
@@ -605,6 +610,7 @@ namespace PhoenixVsaLaunchNConfig
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+                        break;
                     }
                     p_nStartPayloadNumber = p_nStartPayloadNumber + m_nPayloadBatchCount;
                     iqData = (byte[])obj;
@@ -657,7 +663,7 @@ namespace PhoenixVsaLaunchNConfig
                         {
                             for (int iqPos = 0; iqPos < iqData.Length; iqPos = iqPos + 8)
                             {
-                                ByteString = BitConverter.ToString(iqData, iqPos, 8);
+                                ByteString = BitConverter.ToString(iqData, iqPos, Math.Min(8, iqData.Length - iqPos));
                                 ByteString = ByteString.Replace("-", "");
                                 m_hBin.WriteLine("0x" + ByteString);
                                 ByteString = string.Empty;
@@ -674,9 +680,10 @@ namespace PhoenixVsaLaunchNConfig
                     {
                         m_objUserInputData.Channels[0].SendData(data);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        
+                        MessageBox.Show(ex.Message);
+                        break;
                     }
                 }
             }
@@ -1076,7 +1083,7 @@ namespace PhoenixVsaLaunchNConfig
             // convert sample values from offset to 2's complement format
             float vsaFormattedVal = (float)p_sampleValue;
 
-            if (p_sampleValue > inVSAResultFormatNoOffset)
+            if (p_sampleValue >= inVSAResultFormatNoOffset)
                 p_sampleValue = p_sampleValue - 2 * inVSAResultFormatNoOffset;
 
             vsaFormattedVal = (float)p_sampleValue / (float)inVSAResultFormatNoOffset;
@@ -1179,6 +1186,7 @@ namespace PhoenixVsaLaunchNConfig
             {
                 Console.WriteLine("The file could not be read:");
                 Console.WriteLine(e.Message);
+                throw;
             }
         }
 
