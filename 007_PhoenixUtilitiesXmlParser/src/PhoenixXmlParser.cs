@@ -42,7 +42,7 @@ namespace Phoenix.Utilities.XmlParser
         {
             string str = p_strFileName;
 
-            string outputString = string.Format(str, "ABC");
+            string outputString = str;
             TextWriter textWriter = new StreamWriter(outputString);
             textWriter.WriteLine(p_xeData.ToString());
             textWriter.Close();
@@ -87,7 +87,7 @@ namespace Phoenix.Utilities.XmlParser
                                                                         select el;
                         foreach (var node in descendantsSetLinkSetup)
                         {
-                            var childrenSetLinkSetup = node.Nodes();
+                            var childrenSetLinkSetup = node.Elements();
                             foreach (XElement element in childrenSetLinkSetup)
                             {
                                 parameterList.Add(element.Name.ToString(), element.Value);
@@ -99,7 +99,7 @@ namespace Phoenix.Utilities.XmlParser
                                                                             select el;
                         foreach (var node in descendantsReceiverSettings)
                         {
-                            var childrenReceiverSettings = node.Nodes();
+                            var childrenReceiverSettings = node.Elements();
                             foreach (XElement element in childrenReceiverSettings)
                             {
                                 parameterList.Add(element.Name.ToString(), element.Value);
@@ -111,7 +111,7 @@ namespace Phoenix.Utilities.XmlParser
                                                                            select el;
                         foreach (var node in descendantsTriggerSettings)
                         {
-                            var childrenTriggerSettings = node.Nodes();
+                            var childrenTriggerSettings = node.Elements();
                             foreach (XElement element in childrenTriggerSettings)
                             {
                                 parameterList.Add(element.Name.ToString(), element.Value);
@@ -123,7 +123,7 @@ namespace Phoenix.Utilities.XmlParser
                                                                            select el;
                         foreach (var node in descendantsCaptureSettings)
                         {
-                            var childrenCaptureSettings = node.Nodes();
+                            var childrenCaptureSettings = node.Elements();
                             foreach (XElement element in childrenCaptureSettings)
                             {
                                 parameterList.Add(element.Name.ToString(), element.Value);
@@ -159,7 +159,7 @@ namespace Phoenix.Utilities.XmlParser
             //Set Link Setup 
             foreach (var node1 in from el in rootElement.Descendants("PhoenixDataChannelSetup") select el)
             {
-                var children = node1.Nodes();
+                var children = node1.Elements();
                 foreach (XElement element in children)
                 {
                     //define dictionary key/value pair here for each data channel
@@ -181,7 +181,7 @@ namespace Phoenix.Utilities.XmlParser
                         }
 
                         //Instructions traverse through
-                        foreach (var node2 in from el in element.DescendantNodes().OfType<XElement>() select el)
+                        foreach (var node2 in from el in element.DescendantNodes().OfType<XElement>() where el.Attribute("InstructionNumber") != null select el)
                         {
                             // Data channel parameters defined here
                             Dictionary<String, String> dictDataChannelParameters = new Dictionary<string, string>();
@@ -234,12 +234,12 @@ namespace Phoenix.Utilities.XmlParser
             Dictionary<String, Dictionary<string, String>> dictFrameLibrary = new Dictionary<string, Dictionary<string, string>>();
 
 
+            int i = 0;
+
             foreach (var node1 in from el in p_xeData.Descendants(p_strParseDescendants) select el)
             {
                 foreach (var node2 in from el in node1.DescendantNodes().OfType<XElement>() select el)
                 {
-                    int i = 0;
-
                     foreach (var node3 in from el in node2.DescendantNodes().OfType<XElement>() select el)
                     {
                         i++;
