@@ -95,6 +95,8 @@ namespace Agilent.BRARENIA.SPT.Tools
 		/// <param name="rhs">CagModelBase object to copy.</param>
 		public CagModelBase(CagModelBase rhs)
 		{
+			m_vector = new ArrayList();
+			m_myObservingList = new ArrayList();
 			Copy(rhs);
 		}
 
@@ -156,7 +158,7 @@ namespace Agilent.BRARENIA.SPT.Tools
 			{
 				CagModelBase thisModel = this;
 
-				while(thisModel.m_hasParent)
+				while(thisModel.m_hasParent && thisModel.ParentModel != null)
 					thisModel = thisModel.ParentModel;
 
 				return thisModel;
@@ -760,6 +762,8 @@ namespace Agilent.BRARENIA.SPT.Tools
 			{
 				if(token.Length<1)
 					break;
+				if(currentModel == null)
+					break;
 				if(token == "..")
 				{
 					currentModel = currentModel.ParentModel;
@@ -894,7 +898,7 @@ namespace Agilent.BRARENIA.SPT.Tools
 
 		public void BroadcastReadFromXML(XmlReader reader)
 		{
-			reader.ReadStartElement(ModelName);
+			reader.ReadStartElement(ModelName.Replace(" ", "_"));
 			if(PersistEnabled)
 			{		
 				ReadFromXML(reader);
@@ -980,7 +984,7 @@ namespace Agilent.BRARENIA.SPT.Tools
 			DelinkEventHandlers();
 			for (int i=0; i<m_vector.Count; i++)
 			{
-				((CagModelBase)m_vector[i]).DelinkEventHandlers();
+				((CagModelBase)m_vector[i]).BroadcastDelinkEventHandlers();
 			}				
 		}
 
