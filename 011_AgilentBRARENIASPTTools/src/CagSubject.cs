@@ -34,6 +34,9 @@ namespace Agilent.BRARENIA.SPT.Tools
 		{
 			if(m_bNotifyInProgress)
 			{
+				int idx;
+				while ((idx = PendingIndexOf(m_PendingDetachObservers, observer)) != -1)
+					m_PendingDetachObservers.RemoveAt(idx);
 				m_PendingAddObservers.Add(new WeakReference(observer));
 			}
 			else
@@ -87,7 +90,7 @@ namespace Agilent.BRARENIA.SPT.Tools
 				IagObserver o = ((WeakReference)m_Observers[i]).Target as IagObserver;
 				if (o != null) 
 				{
-					if((o == observer)&& (m_PendingDetachObservers.IndexOf(observer)==-1))
+					if((o == observer)&& (PendingIndexOf(m_PendingDetachObservers, observer)==-1))
 						return true;
 				}
 				else
@@ -96,6 +99,16 @@ namespace Agilent.BRARENIA.SPT.Tools
 				}
 			}
 			return false;
+		}
+
+		private int PendingIndexOf(ArrayList pending, IagObserver observer)
+		{
+			for (int i=0; i<pending.Count; i++)
+			{
+				if (((WeakReference)pending[i]).Target == (object)observer)
+					return i;
+			}
+			return -1;
 		}
 
 		/// <summary>
@@ -107,6 +120,8 @@ namespace Agilent.BRARENIA.SPT.Tools
 		public void Notify(object sender, object notifyArgs)
 		{
 			m_bNotifyInProgress = true;
+			try
+			{
 
 			for (int i=m_Observers.Count-1; i>=0; i--)
 			{
@@ -120,7 +135,11 @@ namespace Agilent.BRARENIA.SPT.Tools
 					m_Observers.RemoveAt(i);
 				}
 			}
-			m_bNotifyInProgress = false;
+			}
+			finally
+			{
+				m_bNotifyInProgress = false;
+			}
 
 			foreach(WeakReference weakRef in m_PendingAddObservers)
 			{
