@@ -98,8 +98,7 @@ namespace Agilent.BRARENIA.SPT.Tools
                         }
                     }
             }
-            _colors.Insert(_colors.Count, color);
-            _lookup.Add(color.GetHashCode(), color);
+            Insert(color);
             return color;
         }
 
