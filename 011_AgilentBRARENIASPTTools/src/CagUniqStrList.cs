@@ -55,7 +55,7 @@ namespace Agilent.BRARENIA.SPT.Tools
             }
             if (_lookup.Contains(value))
             {
-                _data.Remove(value);
+                _data.Remove(_lookup[value]);
                 _lookup.Remove(value);
             }
         }
