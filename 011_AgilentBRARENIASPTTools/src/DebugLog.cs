@@ -23,11 +23,13 @@ namespace Agilent.BRARENIA.SPT.Tools
                 type.Name, mi.Name, DateTime.Now.ToShortTimeString().ToString());
             try
             {                
-                StreamWriter sw = File.AppendText(filePath);
+                using (StreamWriter sw = File.AppendText(filePath))
+                {
                  
                 sw.WriteLine(format, args);
                 sw.Flush();
                 sw.Close();
+                }
             }
             catch (Exception)
             {
