@@ -42,7 +42,7 @@ namespace Agilent.BRARENIA.SPT.Tools
 
 		public static void PlayExclamation()
 		{
-			PlaySoundEvent("AppEvents\\EventLabels\\SystemExclamation");
+			PlaySoundEvent("SystemExclamation");
 		}
 		#endregion
 	}
