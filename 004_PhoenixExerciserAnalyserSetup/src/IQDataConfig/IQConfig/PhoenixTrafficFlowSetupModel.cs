@@ -734,7 +734,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                                     if (!System.IO.File.Exists(objIQDataFile.IQFilePath))
                                     {
                                         PhoenixCommonSupport.ShowError(String.Format("File \"{0}\" doesn't exists. Can't load IQ File Settings.", objIQDataFile.IQFilePath));
-                                        break;
+                                        continue;
                                     }
                                     objIQDataFile.NumPackets = Int32.Parse(kspcxmlIQ.Attribute("PacketCount").Value);
                                     objIQDataFile.NumSamples = Int32.Parse(kspcxmlIQ.Attribute("SampleCount").Value);
@@ -998,6 +998,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             string strFileData = string.Empty;
             foreach (PhoenixDataInstructionQueueSetupModel ksDataInstructionQueue in lstInstructionModels)
             {
+                strFileData = string.Empty;
                 if (ksDataInstructionQueue.SelectedFileInInstruction != null)
                     strFileData = ksDataInstructionQueue.SelectedFileInInstruction.IQFileName;
 
@@ -1023,6 +1024,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             string strFileData = string.Empty;
             foreach (PhoenixDataInstructionLoopSetupModel ksDataInstructionLoop in lstLoopModels)
             {
+                strFileData = string.Empty;
                 if (ksDataInstructionLoop.SelectedFileInInstruction != null)
                     strFileData = ksDataInstructionLoop.SelectedFileInInstruction.IQFileName;
 
@@ -1102,7 +1104,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     DeleteAllLoop();
                     break;
                 case "MoveUpInstruction":
-                    if (m_lstInstructionModels != null && m_lstInstructionModels.Count > 2)
+                    if (m_lstInstructionModels != null && m_lstInstructionModels.Count > 1)
                     {
                         int currentIndex = m_lstInstructionModels.IndexOf(SelectedIQInstruction);
                         int replaceIndex = currentIndex - 1;
@@ -1118,7 +1120,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     }
                     break;
                 case "MoveUpLoop":
-                    if (m_LoopModels != null && m_LoopModels.Count > 2)
+                    if (m_LoopModels != null && m_LoopModels.Count > 1)
                     {
                         int currentIndex = m_LoopModels.IndexOf(SelectedIQLoop);
                         int replaceIndex = currentIndex - 1;
@@ -1134,7 +1136,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     }
                     break;
                 case "MoveDownInstruction":
-                    if (m_lstInstructionModels != null && m_lstInstructionModels.Count > 2)
+                    if (m_lstInstructionModels != null && m_lstInstructionModels.Count > 1)
                     {
                         int currentIndex = m_lstInstructionModels.IndexOf(SelectedIQInstruction);
                         int replaceIndex = currentIndex + 1;
@@ -1151,7 +1153,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     }
                     break;
                 case "MoveDownLoop":
-                    if (m_LoopModels != null && m_LoopModels.Count > 2)
+                    if (m_LoopModels != null && m_LoopModels.Count > 1)
                     {
                         int currentIndex = m_LoopModels.IndexOf(SelectedIQLoop);
                         int replaceIndex = currentIndex + 1;
