@@ -52,7 +52,10 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
             // record would not follow the box.
             moduleInfo.IsSelected = ((System.Windows.Controls.CheckBox)sender).IsChecked.Value;
             if (moduleInfo.IsSelected==true)
-                objPhoenixConnectionSetupModel.LstSelectedModules.Add(moduleInfo);
+            {
+                if (!objPhoenixConnectionSetupModel.LstSelectedModules.Contains(moduleInfo))
+                    objPhoenixConnectionSetupModel.LstSelectedModules.Add(moduleInfo);
+            }
             else
                 objPhoenixConnectionSetupModel.LstSelectedModules.Remove(moduleInfo);
 
