@@ -502,7 +502,7 @@ namespace PhoenixExerciserAnalyserSetup.LicenseInstallerUI
         {
             get
             {
-                RegistryKey alm = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432\Agilent\License Manager", false);
+                RegistryKey alm = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Agilent\License Manager", false);
                 if (alm == null)
                 {
                     alm = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Agilent\License Manager", false);
