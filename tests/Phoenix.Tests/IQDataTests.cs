@@ -47,5 +47,24 @@ namespace Phoenix.Tests
             Assert.Equal(new[] { "1", "2" }, objFlow.lstInstructionModels.Select(i => i.InstructionName));
             Assert.Equal(7u, objFlow.lstInstructionModels[0].LoopCount);
         }
+
+        [Fact]
+        public void TwoInstructionsMoveAndOnlyTheOneGivenAFileSavesIt()
+        {
+            PhoenixTrafficFlowSetupModel objFlow = new PhoenixTrafficFlowSetupModel(OpenModule(), "Data Channel 1");
+            objFlow.DataFrmInstructionManipulation.Execute("AddInstruction");
+            objFlow.DataFrmInstructionManipulation.Execute("AddInstruction");
+            string strFile = WriteIQFile(50);
+            objFlow.IQSelectedFile = strFile;
+            objFlow.SelectedIQInstruction = objFlow.lstInstructionModels[0];
+            objFlow.InstructionSelectedFile = objFlow.lstSelectedIQFiles[0];
+
+            objFlow.DataFrmInstructionManipulation.Execute("MoveDownInstruction");
+
+            XElement xeSaved = objFlow.Serialize(false);
+            Assert.Equal(new[] { "", Path.GetFileName(strFile) },
+                xeSaved.Descendants("DataInstruction").Select(x => (string)x.Attribute("IQFileName")));
+            File.Delete(strFile);
+        }
     }
 }

@@ -32,6 +32,9 @@ namespace Phoenix.Tests
             Assert.Same(objLink, objPage.Access("..", false));
             Assert.Same(objRoot, objPage.RootModel);
             Assert.Equal("Root/Link/Page", objPage.AbsoluteModelPath);
+
+            objLink.Remove(objPage);
+            Assert.Same(objPage, objPage.RootModel);
         }
 
         [Fact]
@@ -71,6 +74,7 @@ namespace Phoenix.Tests
             Assert.Equal("Link2", objNames.CreateUniqName());
             objNames.Remove("link1");
             Assert.Equal("Link1", objNames.CreateUniqName());
+            Assert.Equal(2, objNames.Count);
         }
 
         [Fact]

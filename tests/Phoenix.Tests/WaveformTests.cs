@@ -43,6 +43,10 @@ namespace Phoenix.Tests
 
             Generate(Settings(strFile, "2.0"), out strPayload, out nSamples, out nPackets);
             Assert.Equal("2468" + "AC00", strPayload);
+
+            File.AppendAllText(strFile, "\n");
+            Generate(Settings(strFile, "1.0"), out strPayload, out nSamples, out nPackets);
+            Assert.Equal("1234" + "5600", strPayload);
             File.Delete(strFile);
         }
 

@@ -60,12 +60,14 @@ namespace Phoenix.Tests
         public void ControlFramesAreNumberedInOrder()
         {
             XElement xeFrames = XElement.Parse(
-                "<Link><MainMemory><Instruction><Frame Payload='01'/><Frame Payload='02'/></Instruction></MainMemory></Link>");
+                "<Link><MainMemory><Instruction><Frame Payload='01'/><Frame Payload='02'/></Instruction>" +
+                "<Instruction><Frame Payload='03'/></Instruction></MainMemory></Link>");
 
             Dictionary<string, Dictionary<string, string>> dictFrames = m_objParser.ParseControlFramesForActiveExerciserLink(xeFrames, "MainMemory");
 
             Assert.Equal("01", dictFrames["Frame1"]["Payload"]);
             Assert.Equal("02", dictFrames["Frame2"]["Payload"]);
+            Assert.Equal("03", dictFrames["Frame3"]["Payload"]);
         }
 
         [Fact]
