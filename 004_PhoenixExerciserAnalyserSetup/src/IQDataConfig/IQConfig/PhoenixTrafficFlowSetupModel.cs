@@ -703,63 +703,63 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             {
                 try
                 {
-                    foreach (System.Xml.Linq.XElement kspcxml in lstXAirFormat)
+                    foreach (System.Xml.Linq.XElement xeTrafficFlow in lstXAirFormat)
                     {
-                        if (this.DataChannelName == kspcxml.Attribute("DataChannel").Value)
+                        if (this.DataChannelName == xeTrafficFlow.Attribute("DataChannel").Value)
                         {
-                            SelectedDLCNumber = (PhoenixCommonSupport.eDLCChannels)Enum.Parse(typeof(PhoenixCommonSupport.eDLCChannels), kspcxml.Attribute("DLCNumber").Value);
-                            Direction = (PhoenixCommonSupport.eAirFormatDirection)Enum.Parse(typeof(PhoenixCommonSupport.eAirFormatDirection), kspcxml.Attribute("Direction").Value);
-                            TrafficTemplateType = (PhoenixCommonSupport.eIQAirFormatFamily)Enum.Parse(typeof(PhoenixCommonSupport.eIQAirFormatFamily), kspcxml.Attribute("Standard").Value);
-                            SelectedSampleFrequency = (PhoenixCommonSupport.eSampleFrequency)Enum.Parse(typeof(PhoenixCommonSupport.eSampleFrequency), kspcxml.Attribute("SampleFrequency").Value);
-                            ScaleIQ = System.Convert.ToDecimal(kspcxml.Attribute("ScaleIQ").Value);
-                            IsDiscontinousTransmission = System.Convert.ToBoolean(kspcxml.Attribute("ContinousMode").Value);
-                            PreNumSymbol = System.Convert.ToInt32(kspcxml.Attribute("PreValue").Value);
-                            PostNumSymbol = System.Convert.ToInt32(kspcxml.Attribute("PostValue").Value);
-                            GMSKBurst = (eGMSKBurst)Enum.Parse(typeof(eGMSKBurst), kspcxml.Attribute("GmskBurst").Value);
-                            PSKBurst = (eGMSKBurst)Enum.Parse(typeof(eGMSKBurst), kspcxml.Attribute("PskBurst").Value);
-                            IsGsmEnabled = System.Convert.ToBoolean(kspcxml.Attribute("IsGsmEnabled").Value);
-                            SelectedIQWorldLength = System.Convert.ToInt32(kspcxml.Attribute("SelectedIQWorldLength").Value);
-                            SelectedIQPairs = System.Convert.ToInt32(kspcxml.Attribute("SelectedIQPairs").Value);
-                            BurstSize = System.Convert.ToInt32(kspcxml.Attribute("BurstSize").Value);
+                            SelectedDLCNumber = (PhoenixCommonSupport.eDLCChannels)Enum.Parse(typeof(PhoenixCommonSupport.eDLCChannels), xeTrafficFlow.Attribute("DLCNumber").Value);
+                            Direction = (PhoenixCommonSupport.eAirFormatDirection)Enum.Parse(typeof(PhoenixCommonSupport.eAirFormatDirection), xeTrafficFlow.Attribute("Direction").Value);
+                            TrafficTemplateType = (PhoenixCommonSupport.eIQAirFormatFamily)Enum.Parse(typeof(PhoenixCommonSupport.eIQAirFormatFamily), xeTrafficFlow.Attribute("Standard").Value);
+                            SelectedSampleFrequency = (PhoenixCommonSupport.eSampleFrequency)Enum.Parse(typeof(PhoenixCommonSupport.eSampleFrequency), xeTrafficFlow.Attribute("SampleFrequency").Value);
+                            ScaleIQ = System.Convert.ToDecimal(xeTrafficFlow.Attribute("ScaleIQ").Value);
+                            IsDiscontinousTransmission = System.Convert.ToBoolean(xeTrafficFlow.Attribute("ContinousMode").Value);
+                            PreNumSymbol = System.Convert.ToInt32(xeTrafficFlow.Attribute("PreValue").Value);
+                            PostNumSymbol = System.Convert.ToInt32(xeTrafficFlow.Attribute("PostValue").Value);
+                            GMSKBurst = (eGMSKBurst)Enum.Parse(typeof(eGMSKBurst), xeTrafficFlow.Attribute("GmskBurst").Value);
+                            PSKBurst = (eGMSKBurst)Enum.Parse(typeof(eGMSKBurst), xeTrafficFlow.Attribute("PskBurst").Value);
+                            IsGsmEnabled = System.Convert.ToBoolean(xeTrafficFlow.Attribute("IsGsmEnabled").Value);
+                            SelectedIQWorldLength = System.Convert.ToInt32(xeTrafficFlow.Attribute("SelectedIQWorldLength").Value);
+                            SelectedIQPairs = System.Convert.ToInt32(xeTrafficFlow.Attribute("SelectedIQPairs").Value);
+                            BurstSize = System.Convert.ToInt32(xeTrafficFlow.Attribute("BurstSize").Value);
 
-                            System.Collections.Generic.IEnumerable<XElement> lstIQFiles = kspcxml.Element("ListOfIQDataFiles").Elements();
+                            System.Collections.Generic.IEnumerable<XElement> lstIQFiles = xeTrafficFlow.Element("ListOfIQDataFiles").Elements();
                             lstSelectedIQFiles.Clear();
-                            foreach (System.Xml.Linq.XElement kspcxmlIQ in lstIQFiles)
+                            foreach (System.Xml.Linq.XElement xeIQFile in lstIQFiles)
                             {
                                 PhoenixIQDataFile objIQDataFile = new PhoenixIQDataFile();
-                                if (kspcxmlIQ.HasAttributes)
+                                if (xeIQFile.HasAttributes)
                                 {
-                                    objIQDataFile.IQFileName = kspcxmlIQ.Attribute("IQFileName").Value;
-                                    objIQDataFile.IQFilePath = kspcxmlIQ.Attribute("IQFilePath").Value;
+                                    objIQDataFile.IQFileName = xeIQFile.Attribute("IQFileName").Value;
+                                    objIQDataFile.IQFilePath = xeIQFile.Attribute("IQFilePath").Value;
                                     if (!System.IO.File.Exists(objIQDataFile.IQFilePath))
                                     {
                                         PhoenixCommonSupport.ShowError(String.Format("File \"{0}\" doesn't exists. Can't load IQ File Settings.", objIQDataFile.IQFilePath));
                                         continue;
                                     }
-                                    objIQDataFile.NumPackets = Int32.Parse(kspcxmlIQ.Attribute("PacketCount").Value);
-                                    objIQDataFile.NumSamples = Int32.Parse(kspcxmlIQ.Attribute("SampleCount").Value);
-                                    objIQDataFile.StartOffset = UInt32.Parse(kspcxmlIQ.Attribute("PayloadStartOffset").Value);
-                                    objIQDataFile.EndOffset = UInt32.Parse(kspcxmlIQ.Attribute("PayloadEndOffset").Value);
+                                    objIQDataFile.NumPackets = Int32.Parse(xeIQFile.Attribute("PacketCount").Value);
+                                    objIQDataFile.NumSamples = Int32.Parse(xeIQFile.Attribute("SampleCount").Value);
+                                    objIQDataFile.StartOffset = UInt32.Parse(xeIQFile.Attribute("PayloadStartOffset").Value);
+                                    objIQDataFile.EndOffset = UInt32.Parse(xeIQFile.Attribute("PayloadEndOffset").Value);
                                 }
                                 lstSelectedIQFiles.Add(objIQDataFile);
                             }
 
-                            System.Collections.Generic.IEnumerable<XElement> lstInstruction = kspcxml.Element("ListOfDataInstruction").Elements();
+                            System.Collections.Generic.IEnumerable<XElement> lstInstruction = xeTrafficFlow.Element("ListOfDataInstruction").Elements();
                             string instructionFileName = string.Empty;
                             lstInstructionModels.Clear();
-                            foreach (System.Xml.Linq.XElement kspcxmlInstruction in lstInstruction)
+                            foreach (System.Xml.Linq.XElement xeInstruction in lstInstruction)
                             {
                                 PhoenixDataInstructionQueueSetupModel objDataQueue = new PhoenixDataInstructionQueueSetupModel();
-                                if (kspcxmlInstruction.HasAttributes)
+                                if (xeInstruction.HasAttributes)
                                 {
-                                    objDataQueue.InstructionName = kspcxmlInstruction.Attribute("InstructionName").Value;
-                                    objDataQueue.InstructionCount = Int32.Parse(kspcxmlInstruction.Attribute("InstructionCount").Value);
-                                    objDataQueue.IterationStartTime = UInt32.Parse(kspcxmlInstruction.Attribute("ITSTime").Value);
-                                    objDataQueue.IterationTimeGap = UInt32.Parse(kspcxmlInstruction.Attribute("ITGTime").Value);
-                                    objDataQueue.LoopCount = UInt32.Parse(kspcxmlInstruction.Attribute("LoopCount").Value);
-                                    objDataQueue.PacketGap = UInt32.Parse(kspcxmlInstruction.Attribute("PacketGap").Value);
-                                    objDataQueue.StopInstruction = UInt32.Parse(kspcxmlInstruction.Attribute("StopInstruction").Value);
-                                    instructionFileName = kspcxmlInstruction.Attribute("IQFileName").Value;
+                                    objDataQueue.InstructionName = xeInstruction.Attribute("InstructionName").Value;
+                                    objDataQueue.InstructionCount = Int32.Parse(xeInstruction.Attribute("InstructionCount").Value);
+                                    objDataQueue.IterationStartTime = UInt32.Parse(xeInstruction.Attribute("ITSTime").Value);
+                                    objDataQueue.IterationTimeGap = UInt32.Parse(xeInstruction.Attribute("ITGTime").Value);
+                                    objDataQueue.LoopCount = UInt32.Parse(xeInstruction.Attribute("LoopCount").Value);
+                                    objDataQueue.PacketGap = UInt32.Parse(xeInstruction.Attribute("PacketGap").Value);
+                                    objDataQueue.StopInstruction = UInt32.Parse(xeInstruction.Attribute("StopInstruction").Value);
+                                    instructionFileName = xeInstruction.Attribute("IQFileName").Value;
                                 }
                                 lstInstructionModels.Add(objDataQueue);
                                 SelectedIQInstruction = lstInstructionModels[lstInstructionModels.Count() - 1];
@@ -774,19 +774,19 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                                 }
                             }
 
-                            System.Collections.Generic.IEnumerable<XElement> lstLoop = kspcxml.Element("ListOfDataLoop").Elements();
+                            System.Collections.Generic.IEnumerable<XElement> lstLoop = xeTrafficFlow.Element("ListOfDataLoop").Elements();
                             lstLoopModels.Clear();
-                            foreach (System.Xml.Linq.XElement kspcxmlLoop in lstLoop)
+                            foreach (System.Xml.Linq.XElement xeLoop in lstLoop)
                             {
                                 PhoenixDataInstructionLoopSetupModel objDataLoop = new PhoenixDataInstructionLoopSetupModel();
-                                if (kspcxmlLoop.HasAttributes)
+                                if (xeLoop.HasAttributes)
                                 {
-                                    objDataLoop.LoopName = kspcxmlLoop.Attribute("LoopName").Value;
-                                    objDataLoop.StartTime = UInt32.Parse(kspcxmlLoop.Attribute("StartTime").Value);
-                                    objDataLoop.LoopCount = UInt32.Parse(kspcxmlLoop.Attribute("LoopCount").Value);
-                                    objDataLoop.LoopWait = UInt32.Parse(kspcxmlLoop.Attribute("LoopWait").Value);
-                                    objDataLoop.Start = UInt32.Parse(kspcxmlLoop.Attribute("Start").Value);
-                                    objDataLoop.End = UInt32.Parse(kspcxmlLoop.Attribute("End").Value);
+                                    objDataLoop.LoopName = xeLoop.Attribute("LoopName").Value;
+                                    objDataLoop.StartTime = UInt32.Parse(xeLoop.Attribute("StartTime").Value);
+                                    objDataLoop.LoopCount = UInt32.Parse(xeLoop.Attribute("LoopCount").Value);
+                                    objDataLoop.LoopWait = UInt32.Parse(xeLoop.Attribute("LoopWait").Value);
+                                    objDataLoop.Start = UInt32.Parse(xeLoop.Attribute("Start").Value);
+                                    objDataLoop.End = UInt32.Parse(xeLoop.Attribute("End").Value);
                                 }
                                 lstLoopModels.Add(objDataLoop);
                                 SelectedIQLoop = lstLoopModels[lstLoopModels.Count() - 1];
@@ -795,7 +795,7 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                                 {
                                     foreach (var item in lstSelectedIQFiles)
                                     {
-                                        if (item.IQFileName == (string)kspcxmlLoop.Attribute("IQFileName"))
+                                        if (item.IQFileName == (string)xeLoop.Attribute("IQFileName"))
                                             objDataLoop.SelectedFileInInstruction = item;
                                     }
                                 }
@@ -810,9 +810,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     ProgramIQInstructions(channel);
                     ProgramIQLoop(channel);
                 }
-                catch (Exception kspcExp)
+                catch (Exception ex)
                 {
-                    MessageBox.Show(kspcExp.Message);
+                    MessageBox.Show(ex.Message);
                 }
             }
             else
@@ -833,9 +833,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             {
                 PhoenixCommunicationMgr.GetInstance().ClearAllDLCInstructions(m_objExerciserModel.ActiveModuleLink.LinkHandle, p_nChannelID);
             }
-            catch (Exception kspcExp)
+            catch (Exception ex)
             {
-                PhoenixCommonSupport.ShowError(kspcExp.Message);
+                PhoenixCommonSupport.ShowError(ex.Message);
                 return;
             }
 
@@ -883,9 +883,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                 {
                     PhoenixCommunicationMgr.GetInstance().ProgramIQInstruction(m_objExerciserModel.ActiveModuleLink.LinkHandle, p_nChannelID, hashIQInstructions);
                 }
-                catch (Exception kspcExp)
+                catch (Exception ex)
                 {
-                    PhoenixCommonSupport.ShowError(kspcExp.Message);
+                    PhoenixCommonSupport.ShowError(ex.Message);
                 }
             }
         }
@@ -896,9 +896,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             {
                 PhoenixCommunicationMgr.GetInstance().ClearAllDLCInstructionLoops(m_objExerciserModel.ActiveModuleLink.LinkHandle, p_nChannelID);
             }
-            catch (Exception kspcExp)
+            catch (Exception ex)
             {
-                PhoenixCommonSupport.ShowError(kspcExp.Message);
+                PhoenixCommonSupport.ShowError(ex.Message);
                 return;
             }
 
@@ -923,9 +923,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                 {
                     PhoenixCommunicationMgr.GetInstance().ProgramIQLoop(m_objExerciserModel.ActiveModuleLink.LinkHandle, p_nChannelID, hashIqLoopInstructions);
                 }
-                catch (Exception kspcExp)
+                catch (Exception ex)
                 {
-                    PhoenixCommonSupport.ShowError(kspcExp.Message);
+                    PhoenixCommonSupport.ShowError(ex.Message);
                 }
             }
         }
@@ -938,9 +938,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
             {
                 PhoenixCommunicationMgr.GetInstance().ClearIQPayload(m_objExerciserModel.ActiveModuleLink.LinkHandle, p_nChannelID);
             }
-            catch (Exception kspcExp)
+            catch (Exception ex)
             {
-                PhoenixCommonSupport.ShowError(kspcExp.Message);
+                PhoenixCommonSupport.ShowError(ex.Message);
                 return;
             }
 
@@ -979,9 +979,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     else
                         PhoenixCommunicationMgr.GetInstance().ProgramIQDataFile(m_objExerciserModel.ActiveModuleLink.LinkHandle, p_nChannelID, hashIQData, out unStart, out unEnd, out unPayloadCount);
                 }
-                catch (Exception kspc)
+                catch (Exception ex)
                 {
-                    PhoenixCommonSupport.ShowError(kspc.Message);
+                    PhoenixCommonSupport.ShowError(ex.Message);
                     return;
                 }
 
@@ -996,20 +996,20 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                 new XAttribute("Class", GetType().Name),
                 new XAttribute("DataInstructionsCount", lstInstructionModels.Count.ToString()));
             string strFileData = string.Empty;
-            foreach (PhoenixDataInstructionQueueSetupModel ksDataInstructionQueue in lstInstructionModels)
+            foreach (PhoenixDataInstructionQueueSetupModel objInstruction in lstInstructionModels)
             {
                 strFileData = string.Empty;
-                if (ksDataInstructionQueue.SelectedFileInInstruction != null)
-                    strFileData = ksDataInstructionQueue.SelectedFileInInstruction.IQFileName;
+                if (objInstruction.SelectedFileInInstruction != null)
+                    strFileData = objInstruction.SelectedFileInInstruction.IQFileName;
 
                 XElement xlInstruction = new XElement("DataInstruction",
-                    new XAttribute("InstructionName", ksDataInstructionQueue.InstructionName),
-                    new XAttribute("InstructionCount", ksDataInstructionQueue.InstructionCount),
-                    new XAttribute("ITSTime", ksDataInstructionQueue.IterationStartTime),
-                    new XAttribute("ITGTime", ksDataInstructionQueue.IterationTimeGap),
-                    new XAttribute("LoopCount", ksDataInstructionQueue.LoopCount),
-                    new XAttribute("PacketGap", ksDataInstructionQueue.PacketGap),
-                    new XAttribute("StopInstruction", ksDataInstructionQueue.StopInstruction),
+                    new XAttribute("InstructionName", objInstruction.InstructionName),
+                    new XAttribute("InstructionCount", objInstruction.InstructionCount),
+                    new XAttribute("ITSTime", objInstruction.IterationStartTime),
+                    new XAttribute("ITGTime", objInstruction.IterationTimeGap),
+                    new XAttribute("LoopCount", objInstruction.LoopCount),
+                    new XAttribute("PacketGap", objInstruction.PacketGap),
+                    new XAttribute("StopInstruction", objInstruction.StopInstruction),
                     new XAttribute("IQFileName", strFileData));
                 xlDataInstructionQueue.Add(xlInstruction);
             }
@@ -1022,19 +1022,19 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                 new XAttribute("Class", GetType().Name),
                 new XAttribute("LoopInstructionsCount", lstLoopModels.Count.ToString()));
             string strFileData = string.Empty;
-            foreach (PhoenixDataInstructionLoopSetupModel ksDataInstructionLoop in lstLoopModels)
+            foreach (PhoenixDataInstructionLoopSetupModel objLoop in lstLoopModels)
             {
                 strFileData = string.Empty;
-                if (ksDataInstructionLoop.SelectedFileInInstruction != null)
-                    strFileData = ksDataInstructionLoop.SelectedFileInInstruction.IQFileName;
+                if (objLoop.SelectedFileInInstruction != null)
+                    strFileData = objLoop.SelectedFileInInstruction.IQFileName;
 
                 XElement xlLoop = new XElement("DataLoop",
-                    new XAttribute("LoopName", ksDataInstructionLoop.LoopName),
-                    new XAttribute("StartTime", ksDataInstructionLoop.StartTime),
-                    new XAttribute("LoopWait", ksDataInstructionLoop.LoopWait),
-                    new XAttribute("LoopCount", ksDataInstructionLoop.LoopCount),
-                    new XAttribute("Start", ksDataInstructionLoop.Start),
-                    new XAttribute("End", ksDataInstructionLoop.End),
+                    new XAttribute("LoopName", objLoop.LoopName),
+                    new XAttribute("StartTime", objLoop.StartTime),
+                    new XAttribute("LoopWait", objLoop.LoopWait),
+                    new XAttribute("LoopCount", objLoop.LoopCount),
+                    new XAttribute("Start", objLoop.Start),
+                    new XAttribute("End", objLoop.End),
                     new XAttribute("IQFileName", strFileData));
                 xlDataLoopQueue.Add(xlLoop);
             }
@@ -1054,27 +1054,27 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                 System.IO.Directory.CreateDirectory(iqFilePath);
             }
 
-            foreach (PhoenixIQDataFile ksIQDataFile in lstSelectedIQFiles)
+            foreach (PhoenixIQDataFile objIQDataFile in lstSelectedIQFiles)
             {
-                filename = System.IO.Path.Combine(iqFilePath, ksIQDataFile.IQFileName);
+                filename = System.IO.Path.Combine(iqFilePath, objIQDataFile.IQFileName);
                 // A file that already sits in the folder is kept as it is: deleting it would delete the source.
-                if (!string.Equals(System.IO.Path.GetFullPath(ksIQDataFile.IQFilePath), System.IO.Path.GetFullPath(filename), StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(System.IO.Path.GetFullPath(objIQDataFile.IQFilePath), System.IO.Path.GetFullPath(filename), StringComparison.OrdinalIgnoreCase))
                 {
                     if (System.IO.File.Exists(filename))
                     {
                         System.IO.File.Delete(filename);
                     }
 
-                    System.IO.File.Copy(ksIQDataFile.IQFilePath, filename, true);
+                    System.IO.File.Copy(objIQDataFile.IQFilePath, filename, true);
                 }
 
                 XElement objXmlIQDataFile = new XElement("IQDataFile",
-                    new XAttribute("IQFileName", ksIQDataFile.IQFileName),
+                    new XAttribute("IQFileName", objIQDataFile.IQFileName),
                     new XAttribute("IQFilePath", filename),
-                    new XAttribute("PacketCount", ksIQDataFile.NumPackets),
-                    new XAttribute("SampleCount", ksIQDataFile.NumSamples),
-                    new XAttribute("PayloadStartOffset", ksIQDataFile.StartOffset),
-                    new XAttribute("PayloadEndOffset", ksIQDataFile.EndOffset)
+                    new XAttribute("PacketCount", objIQDataFile.NumPackets),
+                    new XAttribute("SampleCount", objIQDataFile.NumSamples),
+                    new XAttribute("PayloadStartOffset", objIQDataFile.StartOffset),
+                    new XAttribute("PayloadEndOffset", objIQDataFile.EndOffset)
                     );
                 objXmlElement.Add(objXmlIQDataFile);
             }
@@ -1580,9 +1580,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                     PhoenixCommonSupport.ShowError("File format is not correct or there is no IQ data to program");
                 }
             }
-            catch (Exception kspcExp)
+            catch (Exception ex)
             {
-                PhoenixCommonSupport.ShowError(kspcExp.Message);
+                PhoenixCommonSupport.ShowError(ex.Message);
             }
         }
         bool CanAddSelectedFile()
@@ -1614,9 +1614,9 @@ namespace PhoenixExerciserAnalyserSetup.IQDataConfig.IQConfig
                 }
                 payloadCount = PhoenixCommunicationMgr.GetInstance().GetIQPayloadCountFromFileCustom(Direction.ToString(), TrafficTemplateType.ToString(), SelectedIQWorldLength, SelectedIQPairs, p_dataFile.IQFilePath);
             }
-            catch (Exception kspc)
+            catch (Exception ex)
             {
-                throw kspc;
+                throw ex;
             }
             if (payloadCount > 0)
             {
