@@ -35,22 +35,22 @@ namespace Phoenix.ConnectionSetup
         /// </summary>
         private void Complete_Checked(object sender, RoutedEventArgs e)
         {
-            CheckBox objReplayLogComplete = (CheckBox)sender;
-            ExerciserModule objItemLogFileModel = objReplayLogComplete.DataContext as ExerciserModule;
+            CheckBox objCheckBox = (CheckBox)sender;
+            ExerciserModule objModule = objCheckBox.DataContext as ExerciserModule;
             PhoenixConnectionSetupModel objExcerciseSetupModel = this.DataContext as PhoenixConnectionSetupModel;
-            if (objItemLogFileModel == null || objExcerciseSetupModel == null)
+            if (objModule == null || objExcerciseSetupModel == null)
                 return;
-            int i = objExcerciseSetupModel.LstAvailableModules.IndexOf(objItemLogFileModel);
+            int i = objExcerciseSetupModel.LstAvailableModules.IndexOf(objModule);
             // A null IsChecked counts as not selected.
-            objItemLogFileModel.IsSelected = ((CheckBox)sender).IsChecked == true ? true : false;
-            if (objItemLogFileModel.IsSelected)
+            objModule.IsSelected = ((CheckBox)sender).IsChecked == true ? true : false;
+            if (objModule.IsSelected)
             {
-                if (!objExcerciseSetupModel.LstSelectedModules.Contains(objItemLogFileModel))
-                    objExcerciseSetupModel.LstSelectedModules.Add(objItemLogFileModel);
+                if (!objExcerciseSetupModel.LstSelectedModules.Contains(objModule))
+                    objExcerciseSetupModel.LstSelectedModules.Add(objModule);
             }
             else
             {
-                objExcerciseSetupModel.LstSelectedModules.Remove(objItemLogFileModel);
+                objExcerciseSetupModel.LstSelectedModules.Remove(objModule);
             }
         }
 
@@ -60,21 +60,21 @@ namespace Phoenix.ConnectionSetup
         /// </summary>
         private void Complete_Unchecked(object sender, RoutedEventArgs e)
         {
-            CheckBox objReplayLogComplete = (CheckBox)sender;
-            ExerciserModule objItemLogFileModel = objReplayLogComplete.DataContext as ExerciserModule;
+            CheckBox objCheckBox = (CheckBox)sender;
+            ExerciserModule objModule = objCheckBox.DataContext as ExerciserModule;
             PhoenixConnectionSetupModel objExcerciseSetupModel = this.DataContext as PhoenixConnectionSetupModel;
-            if (objItemLogFileModel == null || objExcerciseSetupModel == null)
+            if (objModule == null || objExcerciseSetupModel == null)
                 return;
-            int i = objExcerciseSetupModel.LstAvailableModules.IndexOf(objItemLogFileModel);
-            objItemLogFileModel.IsSelected = ((CheckBox)sender).IsChecked == true ? true : false;
-            if (objItemLogFileModel.IsSelected)
+            int i = objExcerciseSetupModel.LstAvailableModules.IndexOf(objModule);
+            objModule.IsSelected = ((CheckBox)sender).IsChecked == true ? true : false;
+            if (objModule.IsSelected)
             {
-                objExcerciseSetupModel.LstSelectedModules.Add(objItemLogFileModel);
+                objExcerciseSetupModel.LstSelectedModules.Add(objModule);
             }
             else
             {
                 // Remove returns false and changes nothing when the module is not in the list.
-                objExcerciseSetupModel.LstSelectedModules.Remove(objItemLogFileModel);
+                objExcerciseSetupModel.LstSelectedModules.Remove(objModule);
             }
         }
     }

@@ -81,14 +81,13 @@ namespace PhoenixCommonModule
         static void BankTextPrpertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             PhoenixGpioPinSet ctrl = (PhoenixGpioPinSet)d;
-            ctrl.UpdateFileNameDisplay();
+            ctrl.UpdateBankNameDisplay();
 
         }
 
-        void UpdateFileNameDisplay()
+        void UpdateBankNameDisplay()
         {
-            string FileName = Text;
-            bankNameLbl.Content = (object)FileName;
+            bankNameLbl.Content = Text;
         }
 
         static void PinNumberPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -159,10 +158,10 @@ namespace PhoenixCommonModule
                 txtName.IsReadOnly = true;
                 txt.Text = this.Value.ToString();
                 txtName.Text = prefix + z.ToString();
-                txtName.Background = (Brush)Brushes.CadetBlue;
+                txtName.Background = Brushes.CadetBlue;
 
-                this.bankNamePinsStackPanel.Children.Add((UIElement)txt);
-                this.bankNamePinsNameStackPanel.Children.Add((UIElement)txtName);
+                this.bankNamePinsStackPanel.Children.Add(txt);
+                this.bankNamePinsNameStackPanel.Children.Add(txtName);
 
                 // Only value boxes get the binary filter, since name boxes are read-only.
                 txt.PreviewTextInput += new TextCompositionEventHandler(t_PreviewTextInput);
@@ -180,12 +179,12 @@ namespace PhoenixCommonModule
         public String GetDisplayPinData()
         {
            String ActualBitArray = "";
-                foreach (UIElement uiElement in (UIElementCollection)this.bankNamePinsStackPanel.Children)
+                foreach (UIElement uiElement in this.bankNamePinsStackPanel.Children)
                 {
                     // The cast holds because only the build methods add children to this panel,
                     // and they add only TextBoxes.
                     TextBox textBox = (TextBox)uiElement;
-                    ActualBitArray = ActualBitArray + textBox.Text.ToString();
+                    ActualBitArray = ActualBitArray + textBox.Text;
                 }
           
             return ActualBitArray;
@@ -218,10 +217,10 @@ namespace PhoenixCommonModule
             txtName.IsReadOnly = true;
             txt.Text = this.Value.ToString();
             txtName.Text = prefix + (this.PinNumber - 1 - PinNumber).ToString();
-            txtName.Background = (Brush)Brushes.CadetBlue;
+            txtName.Background = Brushes.CadetBlue;
 
-            this.bankNamePinsStackPanel.Children.Insert(PinNumber, (UIElement)txt);
-            this.bankNamePinsNameStackPanel.Children.Insert(PinNumber, (UIElement)txtName);
+            this.bankNamePinsStackPanel.Children.Insert(PinNumber, txt);
+            this.bankNamePinsNameStackPanel.Children.Insert(PinNumber, txtName);
 
             txt.PreviewTextInput += new TextCompositionEventHandler(t_PreviewTextInput);
         }

@@ -186,9 +186,9 @@ namespace PhoenixExerciserAnalyserSetup.ConnectionSetup
         {
             // A new control is built on every call, and each one is bound to this same model.
             // Several views would therefore share the one pair of lists and the one mode state.
-            PhoenixConnectionSetupUI objBootUpOperationUI = new PhoenixConnectionSetupUI();
-            objBootUpOperationUI.UpdateDisplay(this);
-            return objBootUpOperationUI;
+            PhoenixConnectionSetupUI objConnectionSetupUI = new PhoenixConnectionSetupUI();
+            objConnectionSetupUI.UpdateDisplay(this);
+            return objConnectionSetupUI;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
