@@ -60,8 +60,7 @@ namespace PhoenixVsaLaunchNConfig
             m_bIsDebug = PhoenixCommonSupport.IsDebug(PhoenixCommonSupport.eDebugFeature.DEBUG_FEATURE_ENABLE_LOG);
         }
         private static PhoenixVsaLibrary[] m_objPhoenixVsaLibrary = new PhoenixVsaLibrary[2];
-        private static int m_nLinkNumber = 0;
-        private int m_nOwnLinkNumber = 0;
+        private int m_nLinkNumber = 0;
 
         // Gets the only instance of the PhoenixVsaLibrary.
         public static PhoenixVsaLibrary GetInstance(int p_nLinkID)
@@ -69,10 +68,8 @@ namespace PhoenixVsaLaunchNConfig
             if (m_objPhoenixVsaLibrary[p_nLinkID] == null)
             {
                 m_objPhoenixVsaLibrary[p_nLinkID] = new PhoenixVsaLibrary();
-                m_objPhoenixVsaLibrary[p_nLinkID].m_nOwnLinkNumber = p_nLinkID;
+                m_objPhoenixVsaLibrary[p_nLinkID].m_nLinkNumber = p_nLinkID;
             }
-
-            m_nLinkNumber = p_nLinkID;
 
             return m_objPhoenixVsaLibrary[p_nLinkID];
 
@@ -187,7 +184,7 @@ namespace PhoenixVsaLaunchNConfig
 
                     m_objVsaApp = ApplicationFactory.Create(true, "", "", port);
                     m_objVsaApp.IsVisible = p_bIsVisible;
-                    m_objVsaApp.Title = "New Instance Phoenix Vsa Launcher for link" + m_nOwnLinkNumber.ToString();
+                    m_objVsaApp.Title = "New Instance Phoenix Vsa Launcher for link" + m_nLinkNumber.ToString();
                     retVal = true;
                     m_nVSAInstance++;
                 }
