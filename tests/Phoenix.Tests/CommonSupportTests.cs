@@ -46,6 +46,7 @@ namespace Phoenix.Tests
         {
             Assert.Equal(EDIGRFV4WaveformType.WAVEFORM_TYPE_GSM_RX, GetDriverWaveformType("GSM_EDGE", "DIRECTION_RX"));
             Assert.Equal(EDIGRFV4WaveformType.WAVEFORM_TYPE_LTE_TDD, GetDriverWaveformType("LTE_TDD", "DIRECTION_TX"));
+            Assert.Equal(EDIGRFV4WaveformType.WAVEFORM_TYPE_TDD_SCDMA_RX, GetDriverWaveformType("SCDMA", "DIRECTION_RX"));
             Assert.Equal(EDIGRFSampleFrequency.KT_DIGRF_WFM_FREQ_LTE_20, GetDriverSampleFrequency("KT_DIGRF_WFM_FREQ_LTE_20"));
             Assert.Equal(EDIGRFV4WaveformType.WAVEFORM_TYPE_GSM_TX, GetIQDriverWaveformType("GSM_EDGE", "DIRECTION_TX"));
             Assert.Equal(EDIGRFSampleFrequency.KT_DIGRF_WFM_FREQ_SCDMA_RX, GetDriverSampleFrequency("KT_DIGRF_WFM_FREQ_SCDMA_RX"));

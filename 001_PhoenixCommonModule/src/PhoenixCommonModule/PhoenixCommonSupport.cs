@@ -909,6 +909,10 @@ namespace PhoenixCommonModule
                                 {
                                     eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_TDD_SCDMA_TX;
                                 }
+                                else
+                                {
+                                    eDriverWaveformType = EDIGRFV4WaveformType.WAVEFORM_TYPE_TDD_SCDMA_RX;
+                                }
                                 break;
                             }
                         case eAirFormatFamily.WCDMA:
