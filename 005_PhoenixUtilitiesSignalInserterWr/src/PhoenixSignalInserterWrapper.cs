@@ -115,9 +115,9 @@ namespace Phoenix.Utilities.SignalInserterWrapper
 
                                     #region Fill I,Q Data in Lists
 
-                                    foreach (byte b in iqArrayInByte)
+                                    for (int nByte = 0; nByte < iqArrayInByte.Length; nByte += 2)
                                     {
-                                        locListOfSamples.Add(Convert.ToInt32(b));
+                                        locListOfSamples.Add(BitConverter.ToInt16(iqArrayInByte, nByte));
                                     }
 
                                     foreach (byte mark in markersArrayInByte)
